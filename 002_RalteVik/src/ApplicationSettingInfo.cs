@@ -1,7 +1,4 @@
 using System;
-using MailExaminerCommon;
-using MessagingHelper;
-using SysApplicationUpdater;
 using System.Collections;
 using System.Windows.Forms;
 

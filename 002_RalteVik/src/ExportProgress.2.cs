@@ -10,42 +10,21 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Reflection;
 using RalteVik.Models;
-using ComponentsCyvaVex;
 using TORTEZA.Reader.Reader2;
 using TORTEZA.Writer.IMailboxWriter;
 using TORTEZA.Reader;
 using TORTEZA.Writer.SysWriterCommon;
 using TORTEZA.Writer;
 using TORTEZA.MailExaminerCommon;
-using ReaderFactory = TORTEZA.Reader.ReaderManager.ReaderFactory;
-using WriterFactory = TORTEZA.Writer.WriterManager.WriterFactory;
 using Folder = TORTEZA.SysMessagingItems.Folder;
 using Mailbox = TORTEZA.SysMessagingItems.Mailbox;
 using TORTEZA.SysMessagingItems;
 using System.Net.Mail;
-using MessagingHelper;
 
 namespace RalteVik
 {
     public partial class ExportProgress : Form
     {
-        static private Logger.ExceptionLogger m_LogObj;
-        private static Readers Reader;
-        private static Writers Writer;
-        private List<string> files;
-        internal static IWriter m_IWriterObj = null;
-        internal string DestinationFolderPath;
-        internal static string DestinationFileName;
-        internal Dictionary<string, Folder> m_poolFolders;
-        internal string TempPath;
-        private string CurrentFile;
-        private string ExportFileExtension;
-        private ManualResetEvent pauseevent;
-        private Int32 m_iCount;
-        internal bool isSingleTon;
-        private System.Timers.Timer aTimer = null;
-        private string m_MailboxName;
-        private string m_fileName;
 
         private string CalculateDuration(string Start_Time, string End_Time)
         {

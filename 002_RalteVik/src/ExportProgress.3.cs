@@ -6,8 +6,8 @@ using TORTEZA.SysMessagingItems;
 using TORTEZA.Reader;
 using TORTEZA.MessagingHelper;
 using RalteVik.Models;
-using TORTEZA.EntityAdapter;
 using TORTEZA.Writer;
+using CreateParams = TORTEZA.Writer.CreateParams;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 

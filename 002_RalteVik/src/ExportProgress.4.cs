@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using TORTEZA;
 using TORTEZA.Writer;
+using CreateParams = TORTEZA.Writer.CreateParams;
 using TORTEZA.SysMessagingItems;
 using RalteVik.Models;
 using Logger;

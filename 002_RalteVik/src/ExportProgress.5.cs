@@ -10,13 +10,12 @@ using System.Windows.Forms;
 //{Custom Header files}
 using TORTEZA.Reader;
 using TORTEZA.Writer;
+using CreateParams = TORTEZA.Writer.CreateParams;
 using TORTEZA.MailExaminerCommon;
-using TORTEZA.SysWriterCommon;
 using TORTEZA.SysMessagingItems;
 using Logger;
 
 using RalteVik.Models;
-using CyvaVexComponent;
 
 namespace RalteVik
 {
@@ -847,10 +846,10 @@ namespace RalteVik
                 {
                     this.Invoke((MethodInvoker)(delegate()
                     {
-                        Current_progressbar.Value = Convert.ToInt32(percentage);
+                        prgBarFinalStatus.Value = Convert.ToInt32(percentage);
                         // The label shows the percentage rounded to a whole number, e.g. 66.7
                         // gives "67 %".
-                        Progress_percent.Text = Math.Round(percentage, 0) + " %";
+                        percentage_progress.Text = Math.Round(percentage, 0) + " %";
                     }));
                 }
             }

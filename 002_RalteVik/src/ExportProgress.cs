@@ -619,7 +619,7 @@ namespace RalteVik
 
                                             if (value != null)
                                             {
-                                                this.m_IReaderObj.GetFolderItems(objGetParam, value.m_objFolderID);
+                                                m_IReaderObj.GetFolderItems(objGetParam, value.m_objFolderID);
                                                 // The reader is reset after each folder. The DEMO_
                                                 // counters are zeroed so each folder gets its own
                                                 // demo allowance.
@@ -670,7 +670,7 @@ namespace RalteVik
 
                                             if (value != null)
                                             {
-                                                this.m_IReaderObj.GetFolderItems(objGetParam, value.m_objFolderID);
+                                                m_IReaderObj.GetFolderItems(objGetParam, value.m_objFolderID);
                                                 m_IReaderObj.Reset();
                                                 DEMO_sm_counter = 0;
                                                 DEMO_fm_counter = 0;

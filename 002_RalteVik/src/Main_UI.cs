@@ -16,11 +16,9 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 using System.Drawing;
-using CyvaVexComponent;
 using RalteVik.Models;
 using RalteVik.Properties;
 using Logger;
-using SysApplicationUpdater;
 using System.Diagnostics;
 using System.Reflection;
 using System.Configuration;
@@ -166,7 +164,7 @@ namespace RalteVik
             #endregion
 
             #region Logger settings all common settings for Tool
-            m_objCommonStruct = CyvaVexComponent.CyvaVexComponentCommonStructure.GetInstance();
+            m_objCommonStruct = CyvaVexComponentCommonStructure.GetInstance();
             m_LogObj = m_objCommonStruct.GetLoggerInstance();
             LogMachineDetails();
             #endregion
