@@ -18,8 +18,22 @@ namespace TORTEZA.ReaderManager
 
     internal static class PluginLoader
     {
+        private static string s_strPluginFolder;
+
+        static PluginLoader()
+        {
+            // A plug-in's own dependencies lie beside it.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                string path = s_strPluginFolder == null ? null : Path.Combine(s_strPluginFolder, new AssemblyName(e.Name).Name + ".dll");
+                return path != null && File.Exists(path) ? Assembly.LoadFrom(path) : null;
+            };
+        }
+
         internal static object Create(string p_strDll, string p_strClassName, object[] p_args)
         {
+            if (File.Exists(p_strDll))
+                s_strPluginFolder = Path.GetDirectoryName(Path.GetFullPath(p_strDll));
             Assembly assembly = File.Exists(p_strDll) ? Assembly.LoadFrom(p_strDll)
                 : Assembly.Load(p_strDll.EndsWith(".dll", StringComparison.OrdinalIgnoreCase) ? Path.GetFileNameWithoutExtension(p_strDll) : p_strDll);
             return Activator.CreateInstance(assembly.GetType(p_strClassName, true), p_args);

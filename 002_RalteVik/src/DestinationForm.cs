@@ -19,7 +19,7 @@ namespace RalteVik
         //passed filter name from filter form
         internal string filter_name = string.Empty;
         /// <summary>
-        /// Not read or written anywhere in this form.
+        /// Read by the PST panel for its Save dialog.
         /// </summary>
         internal string filters = string.Empty;
         //Instance of promtn message class to show DLL prompts
@@ -27,9 +27,9 @@ namespace RalteVik
         //Variable used to check whether OK btn clicked or not
         internal bool PASS = false;
         //Instance of log class
-        private Logger.ExceptionLogger m_LogObj = null;
+        internal Logger.ExceptionLogger m_LogObj = null;
         //member variable for creating module handles
-        private Writers m_Writer = RalteVik.Models.Writers.UNKNOWN;
+        internal Writers m_Writer = RalteVik.Models.Writers.UNKNOWN;
         private RalteVik.Models.Readers m_reader = RalteVik.Models.Readers.UNKNOWN;
         //check if Windows form is single ton
         internal bool isSingleTon = false;

@@ -308,6 +308,11 @@ namespace RalteVik
         {
             this.InitializeComponent();
             this.m_objDestinationForm = p_objDestinationForm;
+            if (p_objDestinationForm != null)
+            {
+                m_Writer = p_objDestinationForm.m_Writer;
+                m_LogObj = p_objDestinationForm.m_LogObj;
+            }
         }
 
         private void browse_btn_Click(object sender, EventArgs e)
@@ -323,8 +328,8 @@ namespace RalteVik
 
                     if (Directory.Exists(@"C:\"))
                         saveFileDialog.InitialDirectory = @"C:\";
-                    saveFileDialog.Filter = filters;
-                    saveFileDialog.Title = filter_name;
+                    saveFileDialog.Filter = m_objDestinationForm.filters;
+                    saveFileDialog.Title = m_objDestinationForm.filter_name;
                     saveFileDialog.OverwritePrompt = false;
                     if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {

@@ -664,13 +664,14 @@ namespace RalteVik
                     {
                         filename = p_filename;
 
-                        // Each new row starts with the Guid key, then the source name, then zero
-                        // placeholders: three for SingleTier and DualTierInfo, seven otherwise.
+                        // Each new row starts with the Guid key, then zero placeholders for the
+                        // two counts for SingleTier, which has no name column; otherwise the
+                        // source name and three zeros for DualTierInfo, seven for Complete.
                         // For Complete that gives Guid, name, six counts and Size (8 values),
                         // leaving Status empty until Completion or Failed sets an image.
                         dtbl.Rows.Add(new object[] { guid }
-                                       .Concat(ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo || ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier ? new object[] { p_filename }.Concat(Enumerable.Repeat<object>(0, 3)).ToArray() : new object[] { p_filename }.Concat(Enumerable.Repeat<object>(0, 7)).ToArray())
-                                       );
+                                       .Concat(ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier ? Enumerable.Repeat<object>(0, 2).ToArray() : ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo ? new object[] { p_filename }.Concat(Enumerable.Repeat<object>(0, 3)).ToArray() : new object[] { p_filename }.Concat(Enumerable.Repeat<object>(0, 7)).ToArray())
+                                       .ToArray());
 
                     }));
                 }

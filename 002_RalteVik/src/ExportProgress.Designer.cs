@@ -23,6 +23,19 @@ namespace RalteVik
             Status_Label.Text = "Exporting stopped: " + p_strDestinationFileName;
         }
 
+        /// <summary>
+        /// A Status cell stays empty until the row ends; Mono's image cells can't paint an empty
+        /// (DBNull) value, so it is shown as no image.
+        /// </summary>
+        private void Current_status_grid_1_CellFormatting(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.Value == System.DBNull.Value)
+            {
+                e.Value = null;
+                e.FormattingApplied = true;
+            }
+        }
+
         #region Windows Form Designer generated code
 
         private void InitializeComponent()
@@ -84,6 +97,7 @@ namespace RalteVik
             this.Current_status_grid_1.ReadOnly = true;
             this.Current_status_grid_1.RowHeadersVisible = false;
             this.Current_status_grid_1.TabIndex = 0;
+            this.Current_status_grid_1.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.Current_status_grid_1_CellFormatting);
             // 
             // lblTotalProgress
             // 

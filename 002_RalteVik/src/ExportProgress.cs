@@ -176,9 +176,9 @@ namespace RalteVik
                 if (m_isMergePST == true)
                 {
                     // In merge mode the path names the single output file. It is split into its
-                    // folder and a file name, with the name taken after the last backslash.
+                    // folder and a file name, with the name taken after the last separator.
                     DestinationFolderPath = System.IO.Path.GetDirectoryName(p_DestinationPath);
-                    DestinationFileName = p_DestinationPath.Substring(p_DestinationPath.LastIndexOf('\\') + 1);
+                    DestinationFileName = System.IO.Path.GetFileName(p_DestinationPath);
                 }
                 else
                     DestinationFolderPath = p_DestinationPath;
@@ -482,7 +482,7 @@ namespace RalteVik
                                 // Each output archive takes the source file's name, so two sources
                                 // with the same name in different folders map to the same
                                 // destination name.
-                                DestinationFileName = TempVar_FilePath.Substring(TempVar_FilePath.LastIndexOf('\\') + 1);
+                                DestinationFileName = System.IO.Path.GetFileName(TempVar_FilePath);
                                 
                                 writerParams = CreateWriterParameters(Writer, DestinationFileName);
 

@@ -737,6 +737,7 @@ namespace RalteVik
                         //Passed so that name of the PST file that should be created will be changed
                         //This change will count "Tool name_number" ( Tool name is Exporting tool name eg.OSTTOPST )
                         destinationForm = new DestinationForm(m_LogObj, Writer, Reader);
+                        m_objUIPSTWriter = destinationForm.objDestinationForm_PSTWriter;
 
                         #region Set Destination Filters
                         destinationForm.isSingleTon = false;
@@ -782,7 +783,7 @@ namespace RalteVik
 
                             // The reader and writer are passed in this order, as a two-element
                             // array.
-                            process = new ExportProgress(m_list_of_files, m_LogObj, new object[2] { Reader,Writer }, row_0_cell_1_value, isMerge, destinationForm.isSingleTon);
+                            process = new ExportProgress(m_list_of_files, m_LogObj, new object[2] { Reader,Writer }, row_0_cell_1_value, isMerge, m_objUIPSTWriter.isSingleTon);
                             process.lbl_Destination_Path.Text = "Destination Path :";
                             process.lbl_Destination_Status.Text = row_0_cell_1_value;
 

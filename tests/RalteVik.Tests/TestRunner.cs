@@ -16,6 +16,9 @@ namespace RalteVik.Tests
         [STAThread]
         public static int Main(string[] args)
         {
+            // Every run starts from the program's shipped settings.
+            string exe = Assembly.GetExecutingAssembly().Location;
+            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(exe), "RalteVik.App.config"), exe + ".config", true);
             int passed = 0, failed = 0, skipped = 0;
             ManualResetEvent finished = new ManualResetEvent(false);
             using (AssemblyRunner runner = AssemblyRunner.WithoutAppDomain(Assembly.GetExecutingAssembly().Location))

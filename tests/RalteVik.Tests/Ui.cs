@@ -59,6 +59,65 @@ namespace RalteVik.Tests
                 + "Content-Type: text/plain\r\n\r\nBody of " + p_subject + "\r\n";
         }
 
+        /// <summary>
+        /// Answers the program's own dialogs as a user would while a test runs: OK to each
+        /// message (recorded in Messages), the given answer to each question, and a file name
+        /// into a save dialog.
+        /// </summary>
+        internal sealed class Answerer : IDisposable
+        {
+            internal readonly List<string> Messages = new List<string>();
+            internal DialogResult Answer = DialogResult.Yes;
+            internal string SaveAs;
+            private readonly System.Windows.Forms.Timer m_timer = new System.Windows.Forms.Timer { Interval = 50 };
+
+            internal Answerer()
+            {
+                m_timer.Tick += delegate { AnswerOpenDialogs(); };
+                m_timer.Start();
+            }
+
+            private void AnswerOpenDialogs()
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    Label text = form.Controls.OfType<Label>().FirstOrDefault(l => l.Name == "lbl_Message");
+                    if (form is Prompt_Messages)
+                    {
+                        Messages.Add(text.Text);
+                        form.Close();
+                    }
+                    else if (form is Confirm_prompt)
+                    {
+                        Messages.Add(text.Text);
+                        form.DialogResult = Answer;
+                    }
+                    else if (SaveAs != null && form.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
+                    {
+                        Control name = All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                        name.Text = SaveAs;
+                        SaveAs = null;
+                        All(form).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                    }
+                }
+            }
+
+            private static IEnumerable<Control> All(Control p_parent)
+            {
+                foreach (Control child in p_parent.Controls)
+                {
+                    yield return child;
+                    foreach (Control grandchild in All(child))
+                        yield return grandchild;
+                }
+            }
+
+            public void Dispose()
+            {
+                m_timer.Dispose();
+            }
+        }
+
         internal sealed class Program : IDisposable
         {
             private readonly Dictionary<string, string> m_saved = new Dictionary<string, string>();
