@@ -579,7 +579,7 @@ namespace RalteVik
                                 prompt_message = null;
                                 // Puts the grey placeholder back and clears the password, so the
                                 // next click counts as empty input until the user types again.
-                                objDestinationForm_Office365WSWriter.txt_userName.Text = "abc@tenant.example";
+                                objDestinationForm_Office365WSWriter.txt_userName.Text = "abc@yourtenant.example";
                                 objDestinationForm_Office365WSWriter.txt_userName.ForeColor = Color.Gray;
                                 objDestinationForm_Office365WSWriter.txt_password.Text = "";
                                 RalteVik.Models.Common.Login_Button_Click = false;
@@ -590,7 +590,7 @@ namespace RalteVik
                         {
                             prompt_message = new Prompt_Messages(null);
                             prompt_message.ShowPrompt("Please enter valid email address.", this);
-                            objDestinationForm_Office365WSWriter.txt_userName.Text = "abc@tenant.example";
+                            objDestinationForm_Office365WSWriter.txt_userName.Text = "abc@yourtenant.example";
                             objDestinationForm_Office365WSWriter.txt_userName.ForeColor = Color.Gray;
                             objDestinationForm_Office365WSWriter.txt_password.Text = "";
                             prompt_message = null;

@@ -94,7 +94,7 @@ namespace TORTEZA.ExchangeEwsWriter
             m_strInvalidCharacters = m_strInvalidCharacters.Replace("\r", "");
             m_strInvalidCharacters = m_strInvalidCharacters.Replace("\n", "");
 
-            m_strInvalidCharacters = "[" + m_strInvalidCharacters + "" ;
+            m_strInvalidCharacters = "[" + m_strInvalidCharacters + "]" ;
             regEx = new Regex(m_strInvalidCharacters);
         }
 
@@ -114,9 +114,9 @@ namespace TORTEZA.ExchangeEwsWriter
             m_strInvalidCharacters = m_strInvalidCharacters.Replace("\n", "");
 
             if(!p_IsOffice365)
-            m_strInvalidCharacters = "[" + m_strInvalidCharacters + "" ;
+            m_strInvalidCharacters = "[" + m_strInvalidCharacters + "]" ;
             else
-                m_strInvalidCharacters = "[" + m_strInvalidCharacters + "" ;
+                m_strInvalidCharacters = "[" + m_strInvalidCharacters + "]" ;
 
             regEx = new Regex(m_strInvalidCharacters);
         }
