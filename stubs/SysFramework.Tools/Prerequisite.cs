@@ -44,7 +44,14 @@ namespace SysFramework.Tools
         /// </summary>
         public static bool CheckPrerequisite(Requisite p_requisite, bool p_bCheckAll)
         {
-            string path = LotusNotesPath(Application.ExecutablePath);
+            return CheckPrerequisite(p_requisite, LotusNotesPath(Application.ExecutablePath));
+        }
+
+        /// <summary>
+        /// The same check for the Notes folder given.
+        /// </summary>
+        public static bool CheckPrerequisite(Requisite p_requisite, string path)
+        {
             p_requisite.LotusNotesPath = path;
             bool folder = !string.IsNullOrEmpty(path) && Directory.Exists(path);
             p_requisite.LotusNotesFound = folder && (File.Exists(Path.Combine(path, "nnotes.dll")) || File.Exists(Path.Combine(path, "notes.ini")));

@@ -69,6 +69,7 @@ namespace RalteVik.Tests
             internal readonly List<string> Messages = new List<string>();
             internal DialogResult Answer = DialogResult.Yes;
             internal string SaveAs;
+            internal string NotesFolder = string.Empty;
             private readonly System.Windows.Forms.Timer m_timer = new System.Windows.Forms.Timer { Interval = 50 };
 
             internal Answerer()
@@ -91,6 +92,11 @@ namespace RalteVik.Tests
                     {
                         Messages.Add(text.Text);
                         form.DialogResult = Answer;
+                    }
+                    else if (form is LotusNotesPath)
+                    {
+                        ((LotusNotesPath)form).txt_LotusNotesPath.Text = NotesFolder;
+                        form.DialogResult = DialogResult.OK;
                     }
                     else if (SaveAs != null && form.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
                     {
