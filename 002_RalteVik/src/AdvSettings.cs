@@ -39,8 +39,14 @@ namespace RalteVik
             int i = 0;
             foreach (object value in p_values)
                 values[i++] = value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
-            // Adding to a key that exists appends to it, so the old value goes first.
-            Settings.RemoveKeyinAppSetting(p_strKey);
+            // Adding to a key that exists appends to it, so the old value goes first. An
+            // unchanged value is not saved again: Mono empties appSettings when a save changes
+            // nothing.
+            string stored = Settings.GetSettingValue(p_strKey);
+            if (stored == string.Join(";", values))
+                return;
+            if (stored != null)
+                Settings.RemoveKeyinAppSetting(p_strKey);
             Settings.AddKeyValueinAppSetting(p_strKey, string.Join(";", values));
         }
     }

@@ -642,6 +642,8 @@ namespace RalteVik
         #region Events
         private void btn_AdvSettings_Click(object sender, EventArgs e)
         {
+            using (Advance_Settings objAdvanceSettings = new Advance_Settings())
+                objAdvanceSettings.ShowDialog(this);
         }
 
         private void Size_type_listbox_SelectedValueChanged_1(object sender, EventArgs e)

@@ -70,6 +70,7 @@ namespace RalteVik.Tests
             internal DialogResult Answer = DialogResult.Yes;
             internal string SaveAs;
             internal string NotesFolder = string.Empty;
+            internal Func<Form, bool> OnForm;
             private readonly System.Windows.Forms.Timer m_timer = new System.Windows.Forms.Timer { Interval = 50 };
 
             internal Answerer()
@@ -93,6 +94,8 @@ namespace RalteVik.Tests
                         Messages.Add(text.Text);
                         form.DialogResult = Answer;
                     }
+                    else if (OnForm != null && OnForm(form))
+                        OnForm = null;
                     else if (form is LotusNotesPath)
                     {
                         ((LotusNotesPath)form).txt_LotusNotesPath.Text = NotesFolder;
@@ -139,17 +142,24 @@ namespace RalteVik.Tests
                     m_saved[p_keyValues[i]] = element == null ? null : element.Value;
                     Set(config, p_keyValues[i], p_keyValues[i + 1]);
                 }
-                config.Save(ConfigurationSaveMode.Modified);
                 Form = new CyvaVexUIForm();
                 Main = Form.Controls[0].Controls.OfType<Main_UI>().Single();
                 Form.Show();
             }
 
+            /// <summary>
+            /// Sets the key and saves, only when that changes it: Mono empties appSettings when a
+            /// save changes nothing.
+            /// </summary>
             private static void Set(Configuration p_config, string p_key, string p_value)
             {
+                KeyValueConfigurationElement element = p_config.AppSettings.Settings[p_key];
+                if ((element == null ? null : element.Value) == p_value)
+                    return;
                 p_config.AppSettings.Settings.Remove(p_key);
                 if (p_value != null)
                     p_config.AppSettings.Settings.Add(p_key, p_value);
+                p_config.Save(ConfigurationSaveMode.Modified);
             }
 
             internal T Field<T>(string p_name)
@@ -178,7 +188,6 @@ namespace RalteVik.Tests
                 Configuration config = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                 foreach (KeyValuePair<string, string> pair in m_saved)
                     Set(config, pair.Key, pair.Value);
-                config.Save(ConfigurationSaveMode.Modified);
             }
         }
     }
