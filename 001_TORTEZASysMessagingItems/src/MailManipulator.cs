@@ -26,7 +26,7 @@ namespace TORTEZA.MessagingHelper
             MimeMessage message = new MimeMessage();
             if (!string.IsNullOrEmpty(p_objMail.TransportMessageHeader))
             {
-                foreach (Header header in HeaderList.Load(new MemoryStream(Encoding.UTF8.GetBytes(p_objMail.TransportMessageHeader.TrimEnd() + "\r\n\r\n"))))
+                foreach (Header header in ParseHeaders(p_objMail.TransportMessageHeader))
                     message.Headers.Add(header);
             }
             message.From.Clear();
@@ -78,13 +78,18 @@ namespace TORTEZA.MessagingHelper
             p_props = new Dictionary<string, ArrayList>(StringComparer.OrdinalIgnoreCase);
             if (string.IsNullOrEmpty(p_strHeaders))
                 return false;
-            foreach (Header header in HeaderList.Load(new MemoryStream(Encoding.UTF8.GetBytes(p_strHeaders.TrimEnd() + "\r\n\r\n"))))
+            foreach (Header header in ParseHeaders(p_strHeaders))
             {
                 if (!p_props.ContainsKey(header.Field))
                     p_props[header.Field] = new ArrayList();
                 p_props[header.Field].Add(p_bUnfold ? header.Value.Replace("\r\n", "").Trim() : header.Value);
             }
             return true;
+        }
+
+        private static HeaderList ParseHeaders(string p_strHeaders)
+        {
+            return HeaderList.Load(new MemoryStream(Encoding.UTF8.GetBytes(p_strHeaders.TrimEnd() + "\r\n\r\n")));
         }
     }
 }

@@ -42,12 +42,13 @@ namespace RalteVik
             // Adding to a key that exists appends to it, so the old value goes first. An
             // unchanged value is not saved again: Mono empties appSettings when a save changes
             // nothing.
+            string joined = string.Join(";", values);
             string stored = Settings.GetSettingValue(p_strKey);
-            if (stored == string.Join(";", values))
+            if (stored == joined)
                 return;
             if (stored != null)
                 Settings.RemoveKeyinAppSetting(p_strKey);
-            Settings.AddKeyValueinAppSetting(p_strKey, string.Join(";", values));
+            Settings.AddKeyValueinAppSetting(p_strKey, joined);
         }
     }
 }

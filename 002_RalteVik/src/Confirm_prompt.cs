@@ -22,10 +22,7 @@ namespace RalteVik
         public void ShowPrompt(string p_strMessage, Form p_objOwner)
         {
             lbl_Message.Text = p_strMessage;
-            if (p_objOwner != null && !p_objOwner.IsDisposed && p_objOwner.Visible)
-                this.ShowDialog(p_objOwner);
-            else
-                this.ShowDialog();
+            Prompt_Messages.ShowModal(this, p_objOwner);
         }
 
         private void InitializeComponent()

@@ -18,16 +18,21 @@ namespace RalteVik
             this.Text = p_strTitle ?? string.Empty;
         }
 
-        /// <summary>
-        /// Shows the message modally over the owner (or on its own when there is none).
-        /// </summary>
         public void ShowPrompt(string p_strMessage, Form p_objOwner)
         {
             lbl_Message.Text = p_strMessage;
+            ShowModal(this, p_objOwner);
+        }
+
+        /// <summary>
+        /// Shows the dialog modally over the owner, or on its own when the owner is not on screen.
+        /// </summary>
+        internal static void ShowModal(Form p_objDialog, Form p_objOwner)
+        {
             if (p_objOwner != null && !p_objOwner.IsDisposed && p_objOwner.Visible)
-                this.ShowDialog(p_objOwner);
+                p_objDialog.ShowDialog(p_objOwner);
             else
-                this.ShowDialog();
+                p_objDialog.ShowDialog();
         }
 
         private void InitializeComponent()

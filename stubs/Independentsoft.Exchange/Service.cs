@@ -115,7 +115,7 @@ namespace Independentsoft.Exchange
             foreach (string dir in Directory.GetDirectories(PathOf(p_parent), "*", option))
             {
                 if (!dir.EndsWith(".attachments"))
-                    response.Folders.Add(GetFolder(new FolderId(dir)));
+                    response.Folders.Add(FolderAt(dir));
             }
             return response;
         }
@@ -154,7 +154,11 @@ namespace Independentsoft.Exchange
 
         public Folder GetFolder(FolderId p_folder)
         {
-            string path = PathOf(p_folder);
+            return FolderAt(PathOf(p_folder));
+        }
+
+        private static Folder FolderAt(string path)
+        {
             string classFile = System.IO.Path.Combine(path, ".folderclass");
             FolderClass folderClass = File.Exists(classFile) ? (FolderClass)Enum.Parse(typeof(FolderClass), File.ReadAllText(classFile)) : FolderClass.MailFolder;
             return new Folder(System.IO.Path.GetFileName(path), folderClass) { FolderId = new FolderId(path) };
