@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -17,6 +19,19 @@ namespace RalteVik.Tests
                 Assert.True(Reflect.Get<ToolStripMenuItem>(main, "buymenuitem").Available);
                 Assert.False(Reflect.Get<ToolStripMenuItem>(main, "checkPrerequisiteToolStripMenuItem").Available);
                 Assert.Equal(RalteVik.Models.Readers.EML, main.Reader);
+            }
+        }
+
+        [Fact]
+        public void HelpContentsOpensTheHelpAddressInTheBrowser()
+        {
+            string log = Path.Combine(Path.GetTempPath(), "iexplore-" + Guid.NewGuid().ToString("N") + ".log");
+            Environment.SetEnvironmentVariable("IEXPLORE_LOG", log);
+            using (Ui.Program program = Ui.Start())
+            {
+                program.Field<ToolStripMenuItem>("helpContentToolStripMenuItem").PerformClick();
+                Assert.True(Ui.Pump(() => File.Exists(log) && File.ReadAllText(log).EndsWith("\n"), 10000), "the browser was not started");
+                Assert.Equal("http://www.vendor.example/help/eml-to-pst\n", File.ReadAllText(log));
             }
         }
     }
