@@ -257,6 +257,15 @@ namespace RalteVik
                     }
                     else
                     {
+                        // A hidden merge box forces merge on. Otherwise merge follows the
+                        // checkbox. It is read while the dialog is still shown (Close hides the
+                        // box), and it is set even when validation fails.
+                        if (objDestinationForm_PSTWriter.merge_chckbox.Visible == false)
+                        {
+                            objDestinationForm_PSTWriter.isMerge = true;
+                        }
+                        else
+                            objDestinationForm_PSTWriter.isMerge = objDestinationForm_PSTWriter.merge_chckbox.Checked;
                         // Stays 0 when merge is checked, which makes the directory test below
                         // false and sends merge mode into the file-name branch.
                         FileAttributes fileAttributes = 0;
@@ -434,14 +443,6 @@ namespace RalteVik
                                 objDestinationForm_PSTWriter.destination_textbox.Text = "";
                             }
                         }
-                        // A hidden merge box forces merge on. Otherwise merge follows the
-                        // checkbox. This runs even after a failed validation.
-                        if (objDestinationForm_PSTWriter.merge_chckbox.Visible == false)
-                        {
-                            objDestinationForm_PSTWriter.isMerge = true;
-                        }
-                        else
-                            objDestinationForm_PSTWriter.isMerge = objDestinationForm_PSTWriter.merge_chckbox.Checked;
                     }
                 }
                 catch (Exception exc)

@@ -52,10 +52,11 @@ namespace RalteVik.Tests
             using (Ui.Program program = Ui.Start(MboxProduct))
             using (Ui.Answerer answerer = new Ui.Answerer())
             {
-                ExportProgress process = Export.ToPst(program, answerer, new[] { one, two }, Path.Combine(dir, "out"), false);
+                ExportProgress process = Export.ThroughDialogs(program, answerer, new[] { one, two }, Path.Combine(dir, "out"));
 
                 Assert.Equal(new[] { "a1", "a2" }, Export.Items(Path.Combine(dir, "out/one.mbox.pst")).Select(l => l.Split('\t')[3]));
                 Assert.Equal(new[] { "b1" }, Export.Items(Path.Combine(dir, "out/two.mbox.pst")).Select(l => l.Split('\t')[3]));
+                Assert.False(File.Exists(Path.Combine(dir, "out.pst")));
                 Assert.Equal(new[] { one + "|2|0|0", two + "|1|0|0" }, Export.Rows(process));
                 Assert.Contains("Demo version will export 10 items per folder.", answerer.Messages);
             }
@@ -103,7 +104,9 @@ namespace RalteVik.Tests
                     form.objDestinationForm_PSTWriter.merge_chckbox.Visible = true;
                     form.objDestinationForm_PSTWriter.merge_chckbox.Checked = merge;
                     form.objDestinationForm_PSTWriter.destination_textbox.Text = path;
+                    form.Show();
                     Reflect.Call(form, "btn_ok_Click_1", form, System.EventArgs.Empty);
+                    form.Dispose();
                     return form;
                 };
 

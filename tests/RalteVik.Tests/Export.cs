@@ -29,6 +29,35 @@ namespace RalteVik.Tests
             return process;
         }
 
+        /// <summary>
+        /// Converts as a user does: the files scanned, Convert clicked, the destination typed into
+        /// the dialog Main_UI shows and OK clicked while it is up, and the progress window closed
+        /// once the run is over. Returns that window.
+        /// </summary>
+        internal static ExportProgress ThroughDialogs(Ui.Program p_program, Ui.Answerer p_answerer, IList<string> p_files, string p_destination)
+        {
+            Reflect.Call(p_program.Main, "LoadingFilesDetails", new object[] { p_files.ToArray() });
+            p_program.WaitForScan();
+            List<string> listed = p_program.Field<List<string>>("m_list_of_files");
+            ExportProgress process = null;
+            p_answerer.OnForm = form =>
+            {
+                DestinationForm destination = form as DestinationForm;
+                if (destination != null)
+                {
+                    destination.objDestinationForm_PSTWriter.destination_textbox.Text = p_destination;
+                    destination.btn_ok.PerformClick();
+                }
+                process = p_program.Field<ExportProgress>("process");
+                if (form != process || listed.Count > 0)
+                    return false;
+                process.BeginInvoke((Action)process.Close);
+                return true;
+            };
+            Reflect.Call(p_program.Main, "Convert_Box_Click", null, EventArgs.Empty);
+            return process;
+        }
+
         internal static void Run(ExportProgress p_process)
         {
             p_process.Show();
