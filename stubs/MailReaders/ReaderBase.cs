@@ -1,6 +1,7 @@
 // Replacements for the maker's reader plug-ins, which can't be had here. Each reader opens one
 // source (a file, or for EML/MSG a folder of files), reports the mailbox and its folders through
-// eGetMailbox/eGetFolder and each item through eGetMail, as ExportProgress expects of an IReader2.
+// eGetMailbox/eGetFolder and each item through eGetMail, as ExportProgress expects of an IReader2:
+// a source, or an item of it, that can't be read makes Scan and GetFolderItems return false.
 // The real reading is done by served packages (MimeKit, MsgReader).
 using System;
 using System.Collections.Generic;
@@ -94,13 +95,14 @@ namespace TORTEZA.MailReaders
             foreach (SourceFolder folder in m_folders)
                 m_iTotal += folder.Items.Count;
             eGetMailbox?.Invoke(new Mailbox { m_strMailboxName = mailbox });
+            bool read = true;
             foreach (SourceFolder folder in m_folders)
             {
                 eGetFolder?.Invoke(CopyOf(folder.Folder));
                 if (p_objScanParams.m_ScanType == ScanType.WHOLE_SCAN)
-                    Emit(folder);
+                    read = Emit(folder) && read;
             }
-            return true;
+            return read;
         }
 
         public bool GetFolderItems(GetParams p_objGetParams, FolderID p_objFolderID)
@@ -108,8 +110,7 @@ namespace TORTEZA.MailReaders
             SourceFolder folder = m_folders.Find(f => p_objFolderID != null && f.Folder.m_objFolderID.m_strFolderID == p_objFolderID.m_strFolderID);
             if (folder == null)
                 return false;
-            Emit(folder);
-            return true;
+            return Emit(folder);
         }
 
         public void Reset()
@@ -129,20 +130,35 @@ namespace TORTEZA.MailReaders
             return copy;
         }
 
-        private void Emit(SourceFolder p_folder)
+        /// <summary>
+        /// Raises each item of the folder; false when one of them can't be read (the items after
+        /// it are still read).
+        /// </summary>
+        private bool Emit(SourceFolder p_folder)
         {
+            bool read = true;
             int index = 0;
             foreach (object source in p_folder.Items)
             {
                 if (m_bStop)
-                    return;
-                GenericMessageItem item = ReadItem(p_folder, source);
+                    return read;
+                GenericMessageItem item;
+                try
+                {
+                    item = ReadItem(p_folder, source);
+                }
+                catch (Exception)
+                {
+                    read = false;
+                    continue;
+                }
                 item.FolderPath = item.FolderPath ?? p_folder.Folder.m_folderPath;
                 ItemID id = new ItemID { m_objFolderID = p_folder.Folder.m_objFolderID, m_strItemID = p_folder.Folder.m_objFolderID.m_strFolderID + "#" + index++ };
                 Raise(item, id);
                 m_iDone++;
                 eGetPercentage?.Invoke(m_iTotal == 0 ? 100 : m_iDone * 100 / m_iTotal);
             }
+            return read;
         }
 
         private void Raise(GenericMessageItem p_item, ItemID p_id)

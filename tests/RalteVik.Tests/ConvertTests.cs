@@ -43,6 +43,23 @@ namespace RalteVik.Tests
         }
 
         [Fact]
+        public void UnreadableFileIsPassedOverAndTheOthersAreConverted()
+        {
+            string dir = Ui.TempDir();
+            string broken = Path.Combine(dir, "in/broken.msg");
+            string invite = Export.Msg(Path.Combine(dir, "in/invite.msg"), "Invite", "dave@example.com");
+            File.WriteAllText(broken, "not a message");
+            string report = Export.Msg(Path.Combine(dir, "in/report.msg"), "Report", "carol@example.com");
+            using (Ui.Program program = Ui.Start(MsgProduct))
+            using (Ui.Answerer answerer = new Ui.Answerer())
+            {
+                Export.ThroughDialogs(program, answerer, new[] { broken, invite, report }, Path.Combine(dir, "msg.pst"));
+
+                Assert.Equal(new[] { "Invite", "Report" }, Export.Items(Path.Combine(dir, "msg.pst")).Select(l => l.Split('\t')[3]));
+            }
+        }
+
+        [Fact]
         public void EachMboxFileGetsItsOwnPstAndRow()
         {
             string dir = Ui.TempDir();
