@@ -48,7 +48,8 @@ namespace RalteVik
                 return;
             if (stored != null)
                 Settings.RemoveKeyinAppSetting(p_strKey);
-            Settings.AddKeyValueinAppSetting(p_strKey, joined);
+            if (!Settings.AddKeyValueinAppSetting(p_strKey, joined))
+                throw new System.Configuration.ConfigurationErrorsException("The " + p_strKey + " setting could not be saved.");
         }
     }
 }

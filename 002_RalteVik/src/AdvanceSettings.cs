@@ -12,8 +12,8 @@ namespace RalteVik
         ArrayList m_PageLayout = null;
 
         /// <summary>
-        /// The owner may default to null, but Cancel, Save on the Bates view and the Bates button
-        /// all dereference it.
+        /// The owner may default to null: Cancel then closes the form hosting the control, but Save
+        /// on the Bates view and the Bates button dereference it.
         /// </summary>
         public AdvanceSettings(Advance_Settings p_objAdv_Settings = null)
         {
@@ -87,6 +87,8 @@ namespace RalteVik
             }
             catch (Exception)
             {
+                Prompt_Messages p1 = new Prompt_Messages("Advance Settings");
+                p1.ShowPrompt("Settings could not be saved.", null);
             }
         }
 
@@ -112,7 +114,7 @@ namespace RalteVik
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {
-            m_objAdv_Settings.Close();
+            (m_objAdv_Settings ?? this.ParentForm).Close();
         }
 
         private void chk_dateFilter_CheckedChanged(object sender, EventArgs e)

@@ -34,8 +34,8 @@ namespace RalteVik
         //check if Windows form is single ton
         internal bool isSingleTon = false;
         /// <summary>
-        /// Once set to true it is never reset here, so checking the all-documents box once keeps it
-        /// true for the life of the form.
+        /// Follows the all-documents box at each OK or Login click, or the shared message-properties
+        /// flag when that is set.
         /// </summary>
         internal bool bchkall = false;
         #endregion
@@ -236,9 +236,8 @@ namespace RalteVik
                 string destinationPath = "";
                 //Path form textbox
                 destinationPath = objDestinationForm_PSTWriter.destination_textbox.Text.ToString();
-                // Ticking the box sets the flag, but unticking it never clears it.
-                if (objDestinationForm_PSTWriter.allDoc_chckbox.Checked)
-                    bchkall = true;
+                // The flag follows the box as it is when OK is clicked.
+                bchkall = objDestinationForm_PSTWriter.allDoc_chckbox.Checked || RalteVik.Models.Common.GET_NXTGRD_MESSAGE_PROPERTIES;
                 try
                 {
                     // The split size is worked out before the path is checked, so it is set even
@@ -502,12 +501,11 @@ namespace RalteVik
                         // sign-in see the same value the user now sees.
                         objDestinationForm_Office365WSWriter.txt_userName.Text = objDestinationForm_Office365WSWriter.txt_userName.Text.Trim();
                         // Instantiate the regular expression object.
-                        string EmailPattern = @"^[A-Za-z][A-Za-z0-9\.]+@+([\w\.-]*[A-Za-z])?\.[A-Za-z][A-Za-z\.]*[A-Za-z]$";
+                        string EmailPattern = @"^[A-Za-z][A-Za-z0-9\._+-]+@+([\w\.-]*[A-Za-z])?\.[A-Za-z][A-Za-z\.]*[A-Za-z]$";
                         if (System.Text.RegularExpressions.Regex.IsMatch(objDestinationForm_Office365WSWriter.txt_userName.Text, (string)EmailPattern))
                         {
 
-                            if (objDestinationForm_Office365WSWriter.chk_AllDoc.Checked)
-                                bchkall = true;
+                            bchkall = objDestinationForm_Office365WSWriter.chk_AllDoc.Checked || RalteVik.Models.Common.GET_NXTGRD_MESSAGE_PROPERTIES;
 
                             bool validOfffice365EmailID = ValidateOffice365EmailID(
                             objDestinationForm_Office365WSWriter.txt_userName.Text, objDestinationForm_Office365WSWriter.txt_password.Text);

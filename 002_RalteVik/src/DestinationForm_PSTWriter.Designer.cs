@@ -336,7 +336,7 @@ namespace RalteVik
                         destination_directory = saveFileDialog.FileName;
                         if (!string.IsNullOrEmpty(destination_directory))
                         {
-                            string extension = destination_directory.ToString().Substring(destination_directory.ToString().LastIndexOf(".pst", StringComparison.OrdinalIgnoreCase));
+                            string extension = System.IO.Path.GetExtension(destination_directory.ToString());
                             string fileName = System.IO.Path.GetFileNameWithoutExtension(destination_directory.ToString());
                             string directory = System.IO.Path.GetDirectoryName(destination_directory.ToString());
                             if (extension.ToLower() == ".pst".ToLower())
@@ -741,7 +741,7 @@ namespace RalteVik
 
         private void split_numeric_size_KeyPress_1(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar >= 48 && e.KeyChar <= 57))
+            if ((e.KeyChar >= 48 && e.KeyChar <= 57) || char.IsControl(e.KeyChar))
             {
 
             }

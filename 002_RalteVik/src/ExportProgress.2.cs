@@ -463,7 +463,7 @@ namespace RalteVik
                 {
                     if (!string.IsNullOrEmpty(File_name))
                     {
-                        if (File_name.Contains(".eml"))
+                        if (File_name.Contains(".eml") || File_name.Contains(".msg"))
                         {
                             File_name = Path.GetFileNameWithoutExtension(File_name);
                         }

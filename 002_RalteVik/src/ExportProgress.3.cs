@@ -433,7 +433,7 @@ namespace RalteVik
                                 // The single-tier report keeps one row index across all kinds.
                                 // Example: 3 mails, 2 appointments, 0 contacts, 1 task and 0
                                 // journals gives row 6.
-                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                                 // The third argument selects the report column. Its values differ
                                 // by report type and between mail and calendar, so keep them
                                 // paired with the matching tier.
@@ -457,7 +457,7 @@ namespace RalteVik
                             {
                                 // Failed rows use the sum of the failure counters across kinds,
                                 // and they carry the source path so the report can name the item.
-                                f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                                f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                                 UpdateColumnStatus(f_rowCount, m_UniqueId, 2, mailObject.AbsoluteFilePath);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -475,7 +475,7 @@ namespace RalteVik
 
                         if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                         {
-                            f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                            f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                             UpdateColumnStatus(f_rowCount, m_UniqueId, 2, mailObject.AbsoluteFilePath);
                         }
                         else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -488,7 +488,7 @@ namespace RalteVik
                     // success total. Failures do not move it.
                     if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                     {
-                        f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                        f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                         float percetage = CalculatePercentage_Filewise(f_rowCount);
                         UpdateProgressbar(percetage);
                     }
@@ -525,7 +525,7 @@ namespace RalteVik
 
         /// <summary>
         /// Calendar counterpart of ExportMail. The date filter uses SentOn, and the PST path counts
-        /// success whenever AddItem returns without throwing.
+        /// success only when AddItem returns true.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportCalender(AppointmentItem calendarObject)
@@ -614,10 +614,9 @@ namespace RalteVik
                         if (Writer == RalteVik.Models.Writers.PST)
                         {
                             //Append message into output file
-                            m_IWriterObj.AddItem(folderObj, f_objCreateInstance);
-                            // The return value of AddItem is not checked here. Only an exception,
-                            // caught below, keeps this item from being counted as a success.
-                            contextStatus = true;
+                            // As for mail, only a true return from AddItem counts as success.
+                            if (m_IWriterObj.AddItem(folderObj, f_objCreateInstance))
+                                contextStatus = true;
                         }
                         else if (Writer == RalteVik.Models.Writers.Office365EWSWriter)
                         {
@@ -676,7 +675,7 @@ namespace RalteVik
 
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
-                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                                 UpdateColumnStatus(f_rowCount, m_UniqueId, 1, null);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -697,7 +696,7 @@ namespace RalteVik
 
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
-                                f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                                f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                                 UpdateColumnStatus(f_rowCount, m_UniqueId, 2, calendarObject.AbsoluteFilePath);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -713,7 +712,7 @@ namespace RalteVik
 
                         if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                         {
-                            f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                            f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                             UpdateColumnStatus(f_rowCount, m_UniqueId, 2, calendarObject.AbsoluteFilePath);
                         }
                         else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -727,7 +726,7 @@ namespace RalteVik
                 // refreshes even when the export was stopped.
                 if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                 {
-                    f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                    f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                     float percetage = CalculatePercentage_Filewise(f_rowCount);
                     UpdateProgressbar(percetage);
                 }

@@ -74,7 +74,7 @@ namespace RalteVik
 
                             m_LogObj.LogError("Export_Progress", "ExportContact", ex);
                         }
-                        if (DestinationFolderPath != null)
+                        if (DestinationFolderPath != null && ItemFolder != null)
                         {
                             // Builds the full path as root, then file name, then folder path. For
                             // example, root "C:\Out\", file "Box.pst" and folder "\Inbox\Sub" give
@@ -137,11 +137,11 @@ namespace RalteVik
                     if (ItemFolder != null)
                     {
                         // The local file writer has no date filter and no connection check.
-                        // Success is assumed once AddItem returns without throwing.
+                        // Only a true return from AddItem counts as success.
                         if (Writer == Writers.PST)
                         {
-                            m_IWriterObj.AddItem(ItemFolder, CreateParamObj);
-                            IsItemAdded = true;
+                            if (m_IWriterObj.AddItem(ItemFolder, CreateParamObj))
+                                IsItemAdded = true;
                         }
                         else if (Writer == Writers.Office365EWSWriter)
                         {
@@ -226,7 +226,7 @@ namespace RalteVik
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
                                 // For matrix calculation
-                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                                 UpdateColumnStatus(f_rowCount, m_UniqueId, 1, null);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -254,7 +254,7 @@ namespace RalteVik
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
                                 // For matrix calculation
-                                f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                                f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                                 UpdateColumnStatus(f_rowCount, m_UniqueId, 2, contactObject.AbsoluteFilePath);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -277,7 +277,7 @@ namespace RalteVik
                         if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                         {
                             // For matrix calculation
-                            f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                            f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                             UpdateColumnStatus(f_rowCount, m_UniqueId, 2, contactObject.AbsoluteFilePath);
                         }
                         else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -293,7 +293,7 @@ namespace RalteVik
                 if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                 {
                     // Update progress bar
-                    f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                    f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                     // The percentage comes from the success total for the current file.
                     // CalculatePercentage_Filewise decides the scale.
                     float f_percentage_completed = CalculatePercentage_Filewise(f_rowCount);
@@ -363,7 +363,7 @@ namespace RalteVik
 
                             m_LogObj.LogError("Export_Progress", "ExportNote", ex);
                         }
-                        if (DestinationFolderPath != null)
+                        if (DestinationFolderPath != null && ItemFolder != null)
                         {
                             CreateParamObj.DestinationFolderPath = DestinationFolderPath.TrimEnd('\\') + "\\" + DestinationFileName + "\\" + ItemFolder.m_folderPath.TrimStart('\\');
                         }
@@ -411,8 +411,8 @@ namespace RalteVik
                     {
                         if (Writer == Writers.PST)
                         {
-                            m_IWriterObj.AddItem(ItemFolder, CreateParamObj);
-                            IsItemAdded = true;
+                            if (m_IWriterObj.AddItem(ItemFolder, CreateParamObj))
+                                IsItemAdded = true;
                         }
                         else if (Writer == Writers.Office365EWSWriter)
                         {
@@ -481,7 +481,7 @@ namespace RalteVik
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
                                 // For matrix calculation
-                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                                 UpdateColumnStatus(f_rowCount, m_UniqueId, 1, null);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -609,7 +609,7 @@ namespace RalteVik
                             m_LogObj.LogError("Export_Progress", "ExportTask", ex);
                         }
 
-                        if (DestinationFolderPath != null)
+                        if (DestinationFolderPath != null && ItemFolder != null)
                         {
                             CreateParamObj.DestinationFolderPath = DestinationFolderPath.TrimEnd('\\') + "\\" + DestinationFileName + "\\" + ItemFolder.m_folderPath.TrimStart('\\');
                         }
@@ -653,8 +653,8 @@ namespace RalteVik
                     {
                         if (Writer == Writers.PST)
                         {
-                            m_IWriterObj.AddItem(ItemFolder, CreateParamObj);
-                            IsItemAdded = true;
+                            if (m_IWriterObj.AddItem(ItemFolder, CreateParamObj))
+                                IsItemAdded = true;
                         }
                         else if (Writer == Writers.Office365EWSWriter)
                         {
@@ -721,7 +721,7 @@ namespace RalteVik
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
                                 // For matrix calculation
-                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                                f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                                 UpdateColumnStatus(f_rowCount, m_UniqueId, 1, null);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -748,7 +748,7 @@ namespace RalteVik
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
                                 // For matrix calculation
-                                f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                                f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                                 UpdateColumnStatus(f_rowCount, m_UniqueId, 2, taskObject.AbsoluteFilePath);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -773,7 +773,7 @@ namespace RalteVik
                         if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                         {
                             // For matrix calculation
-                            f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                            f_rowCount = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                             UpdateColumnStatus(f_rowCount, m_UniqueId, 2, taskObject.AbsoluteFilePath);
                         }
                         else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -790,7 +790,7 @@ namespace RalteVik
                 if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                 {
                     // Update progress bar
-                    f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                    f_rowCount = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                     float f_percentage_completed = CalculatePercentage_Filewise(f_rowCount);
                     UpdateProgressbar(f_percentage_completed);
                 }

@@ -57,7 +57,7 @@ namespace RalteVik
 
                         // The destination is built as folder\file\pool-folder path, e.g. "C:\Out"
                         // + "Archive.pst" + "\Inbox" gives "C:\Out\Archive.pst\Inbox".
-                        if (DestinationFolderPath != null) { objCrtprs.DestinationFolderPath = DestinationFolderPath.TrimEnd('\\') + "\\" + DestinationFileName + "\\" + objPoolFolder.m_folderPath.TrimStart('\\'); }
+                        if (DestinationFolderPath != null && objPoolFolder != null) { objCrtprs.DestinationFolderPath = DestinationFolderPath.TrimEnd('\\') + "\\" + DestinationFileName + "\\" + objPoolFolder.m_folderPath.TrimStart('\\'); }
 
                         // The demo limit for OLM sources applies per pool folder: the counter
                         // resets whenever the folder name changes, and at 10 items the rest of
@@ -114,11 +114,10 @@ namespace RalteVik
                     {
                         if (Writer == Writers.PST)
                         {
-                            // The PST writer's AddItem result is not checked; reaching the next
-                            // line counts as success, and a throw goes to the outer catch with no
-                            // counter change.
-                            m_IWriterObj.AddItem(objPoolFolder, objCrtprs);
-                            bResult_AddItem = true;
+                            // Only a true return from the PST writer's AddItem counts as
+                            // success; a throw goes to the outer catch with no counter change.
+                            if (m_IWriterObj.AddItem(objPoolFolder, objCrtprs))
+                                bResult_AddItem = true;
                         }
                         else if (Writer == Writers.Office365EWSWriter)
                         {
@@ -193,7 +192,7 @@ namespace RalteVik
                             // column.
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
-                                int counter = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                                int counter = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                                 UpdateColumnStatus(counter, m_UniqueId, 1);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -212,7 +211,7 @@ namespace RalteVik
 
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
-                                int counter = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                                int counter = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                                 UpdateColumnStatus(counter, m_UniqueId, 2, journalObject.AbsoluteFilePath);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -230,7 +229,7 @@ namespace RalteVik
 
                         if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                         {
-                            int counter = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter;
+                            int counter = fm_counter + fcal_counter + fcontc_counter + ftsk_counter + fjournl_counter + fnotes_counter;
                             UpdateColumnStatus(counter, m_UniqueId, 2, journalObject.AbsoluteFilePath);
                         }
                         else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -244,7 +243,7 @@ namespace RalteVik
                 // the current file.
                 if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                 {
-                    int counter = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                    int counter = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                     float percentage = CalculatePercentage_Filewise(counter);
                     UpdateProgressbar(percentage);
                 }
@@ -297,7 +296,7 @@ namespace RalteVik
                         }
 
                         // Same folder\file\pool-folder layout as for journals.
-                        if (DestinationFolderPath != null) { objCrtprs.DestinationFolderPath = DestinationFolderPath.TrimEnd('\\') + "\\" + DestinationFileName + "\\" + objPoolFolder.m_folderPath.TrimStart('\\'); }
+                        if (DestinationFolderPath != null && objPoolFolder != null) { objCrtprs.DestinationFolderPath = DestinationFolderPath.TrimEnd('\\') + "\\" + DestinationFileName + "\\" + objPoolFolder.m_folderPath.TrimStart('\\'); }
 
 
                         // Same per-folder OLM demo limit of 10 items as ExportJournal.
@@ -346,8 +345,8 @@ namespace RalteVik
                     {
                         if (Writer == Writers.PST)
                         {
-                            m_IWriterObj.AddItem(objPoolFolder, objCrtprs);
-                            bResult_AddItem = true;
+                            if (m_IWriterObj.AddItem(objPoolFolder, objCrtprs))
+                                bResult_AddItem = true;
                         }
                         else if (Writer == Writers.Office365EWSWriter)
                         {
@@ -410,7 +409,7 @@ namespace RalteVik
 
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
-                                int counter = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter;
+                                int counter = sm_counter + scal_counter + scontc_counter + stsk_counter + sjournl_counter + snotes_counter;
                                 UpdateColumnStatus(counter, m_UniqueId, 1);
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)

@@ -247,6 +247,7 @@ namespace RalteVik
                                 message = new Prompt_Messages(null);
                             message.ShowPrompt("Directory not present/could not have access.", this);
                             message = null;
+                            return;
                         }
                         // The report streams are closed before the failure list is opened, so the
                         // report is complete on disk first.
@@ -302,11 +303,11 @@ namespace RalteVik
                                 dest_filestreamFail.Dispose();
                                 dest_filestreamFail = null;
                             }
-                            if (message == null)
-                                message = new Prompt_Messages(null);
-                            message.ShowPrompt("Report saved successfully.", this);
-                            message = null;
                         }
+                        if (message == null)
+                            message = new Prompt_Messages(null);
+                        message.ShowPrompt("Report saved successfully.", this);
+                        message = null;
                     }
                 }
 
@@ -314,6 +315,14 @@ namespace RalteVik
             catch (Exception dd)
             {
                 m_LogObj.LogError("Export_Progress", "savereportbtn_Click", dd);
+            }
+            finally
+            {
+                // Closes what a failure above left open, so the files are not kept locked.
+                if (dest_streamWtr != null) dest_streamWtr.Dispose();
+                if (dest_filestream != null) dest_filestream.Dispose();
+                if (dest_streamWtrFail != null) dest_streamWtrFail.Dispose();
+                if (dest_filestreamFail != null) dest_filestreamFail.Dispose();
             }
         }
         #endregion
@@ -703,7 +712,7 @@ namespace RalteVik
                 if (!string.IsNullOrEmpty(p_destination_path))
                 {
                     string testPath = string.Empty;
-                    testPath = p_destination_path.TrimEnd('\\') + "\\test.txt";
+                    testPath = p_destination_path.TrimEnd('\\') + "\\" + Guid.NewGuid().ToString("N") + ".tmp";
                     FileStream fs = null;
                     fs = System.IO.File.Create(testPath);
                     if (fs != null)
@@ -903,10 +912,10 @@ namespace RalteVik
                                 rowCount++;
                             }
                         }
-                        else
+                        else if (!PAUSED && !STOPED_BUTTON_CLICKED)
                         {
                             // Accepting resumes the export and clears temporary files to free
-                            // space first.
+                            // space first; a paused or stopped run stays as the user left it.
                             PAUSED = false;
                             resumebtn.Visible = false;
                             pausebtn.Visible = true;
@@ -966,6 +975,8 @@ namespace RalteVik
             {
                 components.Dispose();
             }
+            if (disposing && aTimer != null)
+                aTimer.Dispose();
             base.Dispose(disposing);
         }
     }

@@ -519,13 +519,16 @@ namespace RalteVik
 
 
                     // Only one writer kind is active per file, so the PST writer wins when both
-                    // are set. The handler is attached again on each file's new writer.
+                    // are set. The handler is attached to each file's new writer, and only once
+                    // to a merge writer that serves every file.
                     if (m_IWriterObj != null)
                     {
+                        m_IWriterObj.OnExportDriveFull -= new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                         m_IWriterObj.OnExportDriveFull += new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                     }
                     else if (m_MailBoxWriterObj != null)
                     {
+                        m_MailBoxWriterObj.OnExportDriveFull -= new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                         m_MailBoxWriterObj.OnExportDriveFull += new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                     }
                     
@@ -698,12 +701,11 @@ namespace RalteVik
                     {
                         if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo || files.Count > 1)
                         {
-                            // Passes check + 1 over check; this helper divides by its second
-                            // argument only when a single file is selected. Here that branch never
-                            // runs, so the result is (check + 1) * 100 / files.Count. Example:
-                            // with 4 files, after the second file check is 1 and the bar shows 2 *
-                            // 100 / 4 = 50.
-                            float j = this.CalculatePercentage_Folderwise(check + 1, check);
+                            // Passes check + 1 over the file count, so the result is (check + 1) *
+                            // 100 / files.Count whichever branch the helper takes. Example: with 4
+                            // files, after the second file check is 1 and the bar shows 2 * 100 /
+                            // 4 = 50; a single file shows 100.
+                            float j = this.CalculatePercentage_Folderwise(check + 1, files.Count);
                             this.UpdateProgressbar(j);
                         }
                     }
@@ -764,9 +766,12 @@ namespace RalteVik
                 }
 
                 // Resources are released on every exit path, including an early return or an
-                // exception. Releasing twice is harmless because both helpers null-check.
+                // exception. Releasing twice is harmless because both helpers null-check. The
+                // elapsed timer stops on every exit too; the form disposes it.
                 ReleaseReaderResources();
                 ReleaseWriterResources();
+                if (aTimer != null)
+                    aTimer.Stop();
             }
             return true;
 

@@ -258,13 +258,6 @@ namespace RalteVik
                             this.ParentForm.Text = ApplicationSettingInfo.Company + " " + ApplicationSettingInfo.Product + " v" + ApplicationSettingInfo.Version + " ( Full Version )";
                             this.buymenuitem.Visible = false;
                         }
-                        //setting extensions
-                        if (!string.IsNullOrEmpty(ApplicationSettingInfo.ScanFileExt))
-                        {
-                            // The extension list is built here, before the switch below assigns
-                            // Reader.
-                            ApplicationSettingInfo.ScanExtensionList = ReadAllExtensionFromConfig(ApplicationSettingInfo.ScanFileExt);
-                        }
                         // This path must be set before the switch, because the NSF cases check it.
                         Prerequsite = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).TrimEnd(new char[1] { '\\' }) + "\\Prerequsite.txt";
                     }
@@ -478,6 +471,13 @@ namespace RalteVik
                         }
                         #endregion
 
+                    }
+                    //setting extensions
+                    if (!string.IsNullOrEmpty(ApplicationSettingInfo.ScanFileExt))
+                    {
+                        // The extension list is built after the switch has assigned Reader, which
+                        // decides whether an empty entry is kept.
+                        ApplicationSettingInfo.ScanExtensionList = ReadAllExtensionFromConfig(ApplicationSettingInfo.ScanFileExt);
                     }
                 }
 
@@ -1041,6 +1041,7 @@ namespace RalteVik
                 // When the export fails, the same reset as on normal completion is done here. A
                 // failure during this reset is ignored so the worker still ends.
                 m_LogObj.LogError("Main_UI", "bg_DoWork", ex);
+                evenProcessDialogShown.Reset();
                 try
                 {
                     #region Clear global variables
@@ -1246,6 +1247,9 @@ namespace RalteVik
                 if (!(pX < Drag_and_Drop_files_box.Location.X || pX > (Drag_and_Drop_files_box.Location.X + Drag_and_Drop_files_box.Width) ||
                     pY < Drag_and_Drop_files_box.Location.Y || pY > (Drag_and_Drop_files_box.Location.Y + Drag_and_Drop_files_box.Height)))
                 {
+                    // The dropped paths are read while the drop is being handled: the drop data is
+                    // not for use after the handler returns. A failure here leaves the UI as it is.
+                    files = (string[])e.Data.GetData(DataFormats.FileDrop);
                     // The UI stays disabled until ProcessUpdate finishes scanning and calls
                     // EnableOrDisableUI(true), so a second drop or a Convert click cannot start
                     // while the lists are being filled.
@@ -1308,10 +1312,8 @@ namespace RalteVik
                 
                
 
-                    // The field is assigned before the event is set, so the waiting thread in
-                    // LoadingFilesDetails sees the dropped paths once it wakes.
-                    files = (string[])e.Data.GetData(DataFormats.FileDrop);
-
+                    // The field was assigned in the drop handler, before the event is set, so the
+                    // waiting thread in LoadingFilesDetails sees the dropped paths once it wakes.
                     waitForFiles.Set();
                 
             }
@@ -1472,7 +1474,7 @@ namespace RalteVik
                         m_tltip.ShowAlways = true;
                         try
                         {
-                            m_tltip.SetToolTip(this.count_status_label, "Total File(s) : " + string.Format("{0:#,##0}", count));
+                            m_tltip.SetToolTip(this.count_status_label, "Total File(s) : " + string.Format("{0:#,##0}", long.Parse(count)));
                         }
                         catch (Exception ex)
                         {

@@ -78,6 +78,9 @@ namespace RalteVik
                 // Settings.Add on an existing key adds the value to it, comma-separated, and does
                 // not replace it. Modified mode writes only changed sections.
                 appConfiguration.Save(ConfigurationSaveMode.Modified);
+                // The cached collection follows the saved settings, so a key added to an empty
+                // appSettings reads back through GetSettingValue.
+                m_keyValueCollection = appConfiguration.AppSettings.Settings;
                 // Refreshing makes later ConfigurationManager reads see the saved file and not the
                 // cached section.
                 ConfigurationManager.RefreshSection(appConfiguration.AppSettings.SectionInformation.Name);

@@ -296,14 +296,17 @@ namespace TORTEZA.ExchangeEwsWriter
             string f_ConnectionString = "LDAP://";
             f_ConnectionString += f_serverIP;
 
+            DirectoryEntry de = null;
+            DirectorySearcher ds = null;
+            SearchResultCollection src = null;
             try
             {
-                DirectoryEntry de = new DirectoryEntry(f_ConnectionString, f_username, f_password);
-                DirectorySearcher ds = new DirectorySearcher("(&(mailnickname=*)(objectCategory=person))");
+                de = new DirectoryEntry(f_ConnectionString, f_username, f_password);
+                ds = new DirectorySearcher("(&(mailnickname=*)(objectCategory=person))");
                 ds.SearchRoot = de;
                 ds.SearchScope = SearchScope.Subtree;
 
-                SearchResultCollection src = ds.FindAll();
+                src = ds.FindAll();
                 foreach (SearchResult sr1 in src)
                 {
                     System.DirectoryServices.ResultPropertyCollection resultProperties = (System.DirectoryServices.ResultPropertyCollection)sr1.Properties;
@@ -331,6 +334,12 @@ namespace TORTEZA.ExchangeEwsWriter
             {
                 m_objLogFile.LogError("getUserSMTPAddress", "getUserSMTPAddress", exc.Message);
                 m_objLogFile.LogError("getUserSMTPAddress", "getUserSMTPAddress", exc.StackTrace);
+            }
+            finally
+            {
+                if (src != null) src.Dispose();
+                if (ds != null) ds.Dispose();
+                if (de != null) de.Dispose();
             }
 
             return f_userSMTPAddress;
@@ -831,7 +840,7 @@ namespace TORTEZA.ExchangeEwsWriter
                         {
                             m_RetryCount++;
                             m_objLogFile.LogError(CLASS_NAME, "getFolder2", "=======Trying Again");
-                            getFolder(p_objFolder);
+                            folder = getFolder(p_objFolder);
                         }
                     }
                     catch (Exception)
@@ -866,7 +875,7 @@ namespace TORTEZA.ExchangeEwsWriter
                                 break;
                             case FolderType.CONTACT:
                             case FolderType.CONTACTALL:
-                                if (tempFolderID != null)
+                                if (tempFolderID == null)
                                 {
                                     f_TempFolder = new ContactsFolder(p_FolderName);
                                 }
@@ -1838,7 +1847,7 @@ namespace TORTEZA.ExchangeEwsWriter
 
                 if (p_sysDistListItem.Subject != null && p_sysDistListItem.Subject != "")
                 {
-                    distListContact.Subject = regEx.Replace(p_sysDistListItem.DLName, "");
+                    distListContact.Subject = regEx.Replace(p_sysDistListItem.DLName ?? p_sysDistListItem.Subject, "");
                 }
 
                 if (p_sysDistListItem.Members != null)
@@ -2271,12 +2280,12 @@ namespace TORTEZA.ExchangeEwsWriter
                 {
                     string SubjectTask = p_sysTaskItem.Subject;
                     SubjectTask = regEx.Replace(SubjectTask, replacement);
-                    if (p_sysTaskItem.Subject.Contains("\0"))
+                    if (SubjectTask.Contains("\0"))
                     {
-                        ewsTask.Subject = p_sysTaskItem.Subject.TrimEnd(new Char[] { '\0' });
+                        ewsTask.Subject = SubjectTask.TrimEnd(new Char[] { '\0' });
                     }
                     else
-                        ewsTask.Subject = p_sysTaskItem.Subject;
+                        ewsTask.Subject = SubjectTask;
 
                 }
                 if (p_sysTaskItem.DueDate > DateTime.MinValue)
@@ -2357,9 +2366,9 @@ namespace TORTEZA.ExchangeEwsWriter
                             else
                                 recurrence.Range = new Independentsoft.Exchange.NoEndRecurrenceRange(p_sysTaskItem.ObjectRecurrence.RecurrenceStartDate);
                         }
-                        else if (p_sysTaskItem.DueDate > DateTime.MinValue)
+                        else if (p_sysTaskItem.ObjectRecurrence.RecurrenceEndDate > DateTime.MinValue)
                         {
-                            recurrence.Range = new Independentsoft.Exchange.EndDateRecurrenceRange(p_sysTaskItem.ObjectRecurrence.RecurrenceStartDate, p_sysTaskItem.DueDate);
+                            recurrence.Range = new Independentsoft.Exchange.EndDateRecurrenceRange(p_sysTaskItem.ObjectRecurrence.RecurrenceStartDate, p_sysTaskItem.ObjectRecurrence.RecurrenceEndDate);
                         }
                         break;
                     case TORTEZA.SysMessagingItems.TaskItem.MONTHLY: // RECUR_MONTHLY
@@ -2372,7 +2381,7 @@ namespace TORTEZA.ExchangeEwsWriter
                         {
                             currentDays = getWeekDays(p_sysTaskItem.ObjectRecurrence.MonthlyRecurrence.Week_Day, p_sysTaskItem.ObjectRecurrence);
 
-                            dayOfWeekIndex = getDayOfWeek(p_sysTaskItem.ObjectRecurrence.YearlyRecurrence.WeekEnum);
+                            dayOfWeekIndex = getDayOfWeek((TORTEZA.SysMessagingItems.Weeks)p_sysTaskItem.ObjectRecurrence.MonthlyRecurrence.Week);
 
                             recurrence.Pattern = new Independentsoft.Exchange.RelativeMonthlyRecurrencePattern(p_sysTaskItem.ObjectRecurrence.MonthlyRecurrence.Interval,
                                                                                                                     currentDays, dayOfWeekIndex);
@@ -2386,7 +2395,7 @@ namespace TORTEZA.ExchangeEwsWriter
                         }
                         else if (p_sysTaskItem.ObjectRecurrence.RecurrenceEndDate > DateTime.MinValue)
                         {
-                            recurrence.Range = new Independentsoft.Exchange.EndDateRecurrenceRange(p_sysTaskItem.ObjectRecurrence.RecurrenceStartDate, p_sysTaskItem.DueDate);
+                            recurrence.Range = new Independentsoft.Exchange.EndDateRecurrenceRange(p_sysTaskItem.ObjectRecurrence.RecurrenceStartDate, p_sysTaskItem.ObjectRecurrence.RecurrenceEndDate);
                         }
                         break;
                     case TORTEZA.SysMessagingItems.TaskItem.YEARLY: //RECUR_YEARLY
@@ -2413,7 +2422,7 @@ namespace TORTEZA.ExchangeEwsWriter
                         }
                         else if (p_sysTaskItem.ObjectRecurrence.RecurrenceEndDate > DateTime.MinValue)
                         {
-                            recurrence.Range = new Independentsoft.Exchange.EndDateRecurrenceRange(p_sysTaskItem.ObjectRecurrence.RecurrenceStartDate, p_sysTaskItem.DueDate);
+                            recurrence.Range = new Independentsoft.Exchange.EndDateRecurrenceRange(p_sysTaskItem.ObjectRecurrence.RecurrenceStartDate, p_sysTaskItem.ObjectRecurrence.RecurrenceEndDate);
                         }
                         break;
                 }
@@ -2571,6 +2580,7 @@ namespace TORTEZA.ExchangeEwsWriter
                     {
                         try
                         {
+                            attachment = null;
                             if (p_attachment.AsArray != null)
                             {
                                 attachment = new Independentsoft.Exchange.FileAttachment(p_attachment.AsArray, p_attachment.FileName);
@@ -3618,6 +3628,8 @@ namespace TORTEZA.ExchangeEwsWriter
                                 string encto = bodyStr.Substring(index, index2);
                                 if (encto.Contains("\""))
                                     encto = encto.Replace("\"", "");
+                                // A self-closing tag leaves " /" after the name.
+                                encto = encto.TrimEnd(' ', '/');
 
                                 bodyStr = Encoding.GetEncoding(encto).GetString(bodyByteArr);
                             }
@@ -3846,6 +3858,7 @@ namespace TORTEZA.ExchangeEwsWriter
                 fldr = m_services.GetFolder(parentId);
                 if (fldr != null)
                 {
+                    folder = parentId;
                     m_DestinationFolderID = parentId;
                 }
             }

@@ -66,6 +66,7 @@ namespace RalteVik.Tests
             string one = Export.Mbox(Path.Combine(dir, "in/one.mbox"), "a1", "a2");
             string two = Export.Mbox(Path.Combine(dir, "in/two.mbox"), "b1");
             Directory.CreateDirectory(Path.Combine(dir, "out"));
+            File.WriteAllText(Path.Combine(dir, "out/test.txt"), "kept");
             using (Ui.Program program = Ui.Start(MboxProduct))
             using (Ui.Answerer answerer = new Ui.Answerer())
             {
@@ -76,6 +77,7 @@ namespace RalteVik.Tests
                 Assert.False(File.Exists(Path.Combine(dir, "out.pst")));
                 Assert.Equal(new[] { one + "|2|0|0", two + "|1|0|0" }, Export.Rows(process));
                 Assert.Contains("Demo version will export 10 items per folder.", answerer.Messages);
+                Assert.Equal("kept", File.ReadAllText(Path.Combine(dir, "out/test.txt")));
             }
         }
 
@@ -138,6 +140,14 @@ namespace RalteVik.Tests
                 DestinationForm folder = ok(dir, false);
                 Assert.True(folder.PASS && !folder.objDestinationForm_PSTWriter.isMerge);
                 Assert.Equal(dir, folder.objDestinationForm_PSTWriter.Destination_Path);
+
+                // Browse in merge mode keeps a chosen name without .pst, for OK to check.
+                DestinationForm browse = new DestinationForm(Reflect.Get<Logger.ExceptionLogger>(program.Main, "m_LogObj"), Models.Writers.PST, program.Main.Reader);
+                browse.filters = Properties.Resources.PSTWriter_Filters;
+                browse.objDestinationForm_PSTWriter.merge_chckbox.Checked = true;
+                answerer.SaveAs = Path.Combine(dir, "out.txt");
+                Reflect.Call(browse.objDestinationForm_PSTWriter, "browse_btn_Click", browse, System.EventArgs.Empty);
+                Assert.StartsWith(Path.Combine(dir, "out.txt"), browse.objDestinationForm_PSTWriter.destination_textbox.Text);
             }
         }
     }

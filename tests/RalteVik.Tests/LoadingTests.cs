@@ -66,6 +66,9 @@ namespace RalteVik.Tests
                 Assert.False((bool)Reflect.Call(program.Main, "CheckForFileExtensionAccordingtoReader", program.Main.Reader, "/x/mail.eml.txt"));
                 Assert.False((bool)Reflect.Call(program.Main, "CheckForFileExtensionAccordingtoReader", program.Main.Reader, "/x/mail"));
             }
+            // For MBOX a lone "*" accepts files without an extension.
+            using (Ui.Program program = Ui.Start("Product", "MBOX To PST Wizard", "ReaderName", "MBOX Reader", "ScanFileExt", "*.mbox,*"))
+                Assert.True((bool)Reflect.Call(program.Main, "CheckForFileExtensionAccordingtoReader", program.Main.Reader, "/x/Inbox"));
         }
     }
 }

@@ -14,6 +14,7 @@ namespace RalteVik.Tests
     {
         private const string User = "megan@contoso.example";
         private const string Password = "Secret-1";
+        private const string Colleague = "alex-wilber_it+o365@contoso.example";
         private static readonly string[] EmlToOffice365 = { "Product", "EML To Office 365 Wizard", "WriterName", "Office365 EWS Writer" };
 
         /// <summary>
@@ -22,7 +23,7 @@ namespace RalteVik.Tests
         private static string Service()
         {
             string dir = Ui.TempDir();
-            File.WriteAllText(Path.Combine(dir, "accounts.txt"), User + "|" + Password + "|Megan Bowen\n");
+            File.WriteAllText(Path.Combine(dir, "accounts.txt"), User + "|" + Password + "|Megan Bowen\n" + Colleague + "|" + Password + "|Alex Wilber\n");
             Environment.SetEnvironmentVariable("EWS_STANDIN_DIR", dir);
             return Path.Combine(dir, User);
         }
@@ -98,6 +99,8 @@ namespace RalteVik.Tests
             {
                 Login(program, null, "");
                 Login(program, "not-an-address", Password);
+                Login(program, Colleague, Password);
+                Assert.True(Common.Login_Button_Click);
                 DestinationForm refused = Login(program, User, "wrong");
                 Login(program, User, Password, DateTime.Today, DateTime.Today.AddDays(-1));
                 Login(program, User, Password, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1));
