@@ -2,7 +2,7 @@
 # Builds and starts the program as a user runs it: under Xvfb when there is no display.
 cd "$(dirname "$0")"
 dotnet build RalteVik.sln -c Release -nologo -v q >/dev/null || exit 1
-bin=002_RalteVik/bin/Release
+bin=RalteVik/bin/Release
 # Mono names another running program after its binary: a copy of mono named after the program
 # lets the program's single-instance check find a running copy.
 [ -x $bin/RalteVik ] || cp "$(readlink -f "$(command -v mono)")" $bin/RalteVik
