@@ -736,8 +736,6 @@ namespace RalteVik
             return expComplete;
         }
 
-        #region Page 2/Phase 3 Methods
-
         #region PAUSE/RESUME BUTTON
         /// <summary>
         /// Resumes the run: the timer is restarted and the worker released, and the last grid row
@@ -936,7 +934,6 @@ namespace RalteVik
         }
 
 
-        #endregion
         #endregion
 
         #region Internet connection check
