@@ -97,14 +97,6 @@ namespace RalteVik.Properties
             get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Processing_bar", resourceCulture))); }
         }
 
-        /// <summary>
-        /// The same picture as Failed: resource names differ by more than case, so this reads it.
-        /// </summary>
-        internal static global::System.Drawing.Bitmap failed
-        {
-            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Failed", resourceCulture))); }
-        }
-
         internal static string MBOX_Reader_Filters
         {
             get { return ResourceManager.GetString("MBOX_Reader_Filters", resourceCulture); }

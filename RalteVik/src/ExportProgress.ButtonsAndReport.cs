@@ -211,7 +211,7 @@ namespace RalteVik
                                                 // mapped back to a word by pixel comparison with the
                                                 // known resource images. An image that matches none
                                                 // of them is written as an empty field.
-                                                if (CompareImages((Bitmap)Row.Cells[j].Value, Resources.failed))
+                                                if (CompareImages((Bitmap)Row.Cells[j].Value, Resources.Failed))
                                                 {
                                                     main = validate("Failed");
                                                 }
