@@ -489,40 +489,39 @@ namespace RalteVik
 
                 // The Guid column is the row key used by UpdateColumnStatus, Completion and
                 // Failed, and is hidden in the grid below.
-                dtbl.Columns.Add("Guid".ToString(), typeof(string));
+                dtbl.Columns.Add("Guid", typeof(string));
 
                 if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                 {
-                    dtbl.Columns.Add("Success Count".ToString(), typeof(int));
-                    dtbl.Columns.Add("Fail Count".ToString(), typeof(int));
+                    dtbl.Columns.Add("Success Count", typeof(int));
+                    dtbl.Columns.Add("Fail Count", typeof(int));
                 }
                 else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
                 {
                     dtbl.Columns.Add("Source Name", typeof(string));
-                    dtbl.Columns.Add("Success Count".ToString(), typeof(int));
-                    dtbl.Columns.Add("Fail Count".ToString(), typeof(int));
-                    dtbl.Columns.Add("Size (KB)".ToString(), typeof(double));
+                    dtbl.Columns.Add("Success Count", typeof(int));
+                    dtbl.Columns.Add("Fail Count", typeof(int));
+                    dtbl.Columns.Add("Size (KB)", typeof(double));
 
                 }
                 else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete)
                 {
                     dtbl.Columns.Add("Source Name", typeof(string));
-                    dtbl.Columns.Add("Mails".ToString(), typeof(int));
-                    dtbl.Columns.Add("Contacts".ToString(), typeof(int));
-                    dtbl.Columns.Add("Calendars".ToString(), typeof(int));
-                    dtbl.Columns.Add("Tasks".ToString(), typeof(int));
-                    dtbl.Columns.Add("Journals".ToString(), typeof(int));
-                    dtbl.Columns.Add("Notes".ToString(), typeof(int));
-                    dtbl.Columns.Add("Size (KB)".ToString(), typeof(double));
+                    dtbl.Columns.Add("Mails", typeof(int));
+                    dtbl.Columns.Add("Contacts", typeof(int));
+                    dtbl.Columns.Add("Calendars", typeof(int));
+                    dtbl.Columns.Add("Tasks", typeof(int));
+                    dtbl.Columns.Add("Journals", typeof(int));
+                    dtbl.Columns.Add("Notes", typeof(int));
+                    dtbl.Columns.Add("Size (KB)", typeof(double));
                 }
                 // Status is always the last column: index 3 for SingleTier, 5 for DualTierInfo and
                 // 9 for Complete, which Completion and Failed rely on.
-                dtbl.Columns.Add("Status".ToString(), typeof(System.Drawing.Bitmap));
+                dtbl.Columns.Add("Status", typeof(System.Drawing.Bitmap));
 
                 // A new BindingSource is created each time so the grid rebinds to the current
                 // table.
                 bsrc = new BindingSource();
-                bsrc.DataSource = null;
                 bsrc.DataSource = dtbl;
 
                 Current_status_grid_1.DataSource = bsrc;
@@ -578,8 +577,6 @@ namespace RalteVik
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateColumnStatus(int counter, string p_guid, int p_Columnno, string p_Failed_file_path = null)
         {
-            string filename = string.Empty;
-
             try
             {
                 // A null or empty path means a success-style update that touches the grid; a
@@ -653,16 +650,12 @@ namespace RalteVik
         {
             // The Invoke below only runs off the UI thread; called on the UI thread, no row is
             // added.
-            string filename = string.Empty;
-
             try
             {
                 if (InvokeRequired)
                 {
                     this.Invoke((MethodInvoker)(delegate()
                     {
-                        filename = p_filename;
-
                         // Each new row starts with the Guid key, then zero placeholders for the
                         // two counts for SingleTier, which has no name column; otherwise the
                         // source name and three zeros for DualTierInfo, seven for Complete.
@@ -712,7 +705,6 @@ namespace RalteVik
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         private void Completion(string guid)
         {
-            string filename = string.Empty;
             try
             {
                 // The completion flag is set before the grid update, so it holds even if the grid
@@ -790,7 +782,6 @@ namespace RalteVik
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         private void Failed(string guid)
         {
-            string filename = string.Empty;
             try
             {
                 // Failure marking only happens off the UI thread; called on the UI thread it does
