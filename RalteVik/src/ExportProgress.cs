@@ -254,7 +254,7 @@ namespace RalteVik
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal bool StartExporting()
         {
-            CreateParam objRuleExpertObj = null;
+            CreateParam objCreateParam = null;
             ReaderScanParam ReaderScanParamObj = null;
             CreateWriterParams writerParams = null;
 
@@ -266,7 +266,7 @@ namespace RalteVik
             DateTime StartTime = new DateTime();
             DateTime EndTime = new DateTime();
             String Duration = String.Empty;
-            int check = 0;
+            int fileIndex = 0;
 
             STOPED_BUTTON_CLICKED = false;
             m_ExportedFileCount = 0;
@@ -285,8 +285,8 @@ namespace RalteVik
                 GetClassNameFromReaderXMLFile(out RdllClass, out ApplicationSettingInfo.RDll_Path, location);
                 GetClassNameFromWriterXMLFile(out WdllClass, out ApplicationSettingInfo.WDll_Path, location);
 
-                string sReaderClassName = ApplicationSettingInfo.RDll_Path;
-                string sWriterClassName = ApplicationSettingInfo.WDll_Path;
+                string sReaderDllPath = ApplicationSettingInfo.RDll_Path;
+                string sWriterDllPath = ApplicationSettingInfo.WDll_Path;
 
                 object[] args = new object[2];
                 object[] wargs = new object[1];
@@ -316,7 +316,7 @@ namespace RalteVik
 
                 //-------------------------
 
-                foreach (String TempVar_FilePath in files)
+                foreach (String SourceFilePath in files)
                 {
                     // Complete and DualTierInfo reports get one grid row per file. Their counters
                     // are reset so each row shows only that file's totals.
@@ -342,7 +342,7 @@ namespace RalteVik
 
                         m_ExportedFileCount++;
                         m_UniqueId = Guid.NewGuid().ToString();
-                        AddRowStatus(TempVar_FilePath, m_UniqueId, check);
+                        AddRowStatus(SourceFilePath, m_UniqueId, fileIndex);
                     }
                     else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                     {
@@ -352,7 +352,7 @@ namespace RalteVik
                         if (!SingleRowAdded)
                         {
                             m_UniqueId = Guid.NewGuid().ToString();
-                            AddRowStatus(TempVar_FilePath, m_UniqueId, check);
+                            AddRowStatus(SourceFilePath, m_UniqueId, fileIndex);
                             SingleRowAdded = true;
                         }
                     }
@@ -365,10 +365,9 @@ namespace RalteVik
                         }
                     }
 
-                    CurrentFile = TempVar_FilePath;
+                    CurrentFile = SourceFilePath;
                     // Each file gets a fresh GUID-named temp folder so readers never share scratch
                     // files. The path is kept in TemporaryLocation so it can be cleaned up later.
-                    Models.Common.AppDir_Guid = null;
                     Models.Common.AppDir_Guid = Guid.NewGuid().ToString();
                     this.TempPath = Models.Common.TempFolderPath + Models.Common.AppDir_Guid;
 
@@ -380,18 +379,18 @@ namespace RalteVik
 
                     ReaderScanParamObj = new ReaderScanParam();
 
-                    ReaderScanParamObj.FILE_PATH = TempVar_FilePath;
+                    ReaderScanParamObj.FILE_PATH = SourceFilePath;
                     ReaderScanParamObj.EXTRA_FILE_PATH = null;
                     ReaderScanParamObj.DESERIALIZE_FILE_PATH = null;
                     ReaderScanParamObj.READER_TYPE = null;
 
-                    CreateScanParams(ReaderScanParamObj, ref objRuleExpertObj, objArgument, args);
+                    CreateScanParams(ReaderScanParamObj, ref objCreateParam, objArgument, args);
 
                     TORTEZA.ReaderManager.ReaderManager ReaderManagerClass = new TORTEZA.ReaderManager.ReaderManager();
 
                     try
                     {
-                        m_IReaderObj = (IReader2)ReaderManagerClass.GetReader(sReaderClassName, RdllClass, args);
+                        m_IReaderObj = (IReader2)ReaderManagerClass.GetReader(sReaderDllPath, RdllClass, args);
                     }
                     catch (Exception e)
                     {
@@ -409,7 +408,7 @@ namespace RalteVik
                     // catch.
                     if (null == m_IReaderObj)
                     {
-                        m_IReaderObj = (IReader2)ReaderManagerClass.GetReader(sReaderClassName, RdllClass, args);
+                        m_IReaderObj = (IReader2)ReaderManagerClass.GetReader(sReaderDllPath, RdllClass, args);
                         if (null == m_IReaderObj)
                         {
                             m_LogObj.LogError("", "", "Corrupted Headers");
@@ -426,18 +425,18 @@ namespace RalteVik
                                     {
                                         break;
                                     }
-                                    UpdateColumnStatus(fm_counter, m_UniqueId, 2, TempVar_FilePath);
+                                    UpdateColumnStatus(fm_counter, m_UniqueId, 2, SourceFilePath);
                                 } else {
-                                    UpdateColumnStatus(fm_counter, m_UniqueId, 2, TempVar_FilePath);
+                                    UpdateColumnStatus(fm_counter, m_UniqueId, 2, SourceFilePath);
                                 }
                                 fm_counter++;
                             }
-                            // The skip path must do the same cleanup and increment check as a
+                            // The skip path must do the same cleanup and increment fileIndex as a
                             // normal pass. Otherwise the progress arithmetic below would lag by
                             // one file.
                             ReleaseReaderResources();
                             ClearTempFiles(this.TempPath, ApplicationSettingInfo.RDll_Path);
-                            check++;
+                            fileIndex++;
                             continue;
                         }
 
@@ -462,7 +461,7 @@ namespace RalteVik
 
                                     wargs[0] = writerParams;
 
-                                    m_IWriterObj = (IWriter)WriterManagerObj.GetWriter(sWriterClassName, WdllClass, wargs);
+                                    m_IWriterObj = (IWriter)WriterManagerObj.GetWriter(sWriterDllPath, WdllClass, wargs);
                                     // Lets the writer carry on after a drive-full event rather
                                     // than stopping. The OnExportDriveFull handler is attached
                                     // below.
@@ -482,13 +481,13 @@ namespace RalteVik
                                 // Each output archive takes the source file's name, so two sources
                                 // with the same name in different folders map to the same
                                 // destination name.
-                                DestinationFileName = System.IO.Path.GetFileName(TempVar_FilePath);
+                                DestinationFileName = System.IO.Path.GetFileName(SourceFilePath);
                                 
                                 writerParams = CreateWriterParameters(Writer, DestinationFileName);
 
                                 wargs[0] = writerParams;
                                 
-                                m_IWriterObj = (IWriter)WriterManagerObj.GetWriter(sWriterClassName, WdllClass, wargs);
+                                m_IWriterObj = (IWriter)WriterManagerObj.GetWriter(sWriterDllPath, WdllClass, wargs);
                                 m_IWriterObj.DiskFullContinue = true;// Set to true for continue after disk full.
                             }
                             else if (Writer == Models.Writers.Office365EWSWriter) // Only for Office365
@@ -510,7 +509,7 @@ namespace RalteVik
 
                                 wargs[0] = mailboxWparam;
 
-                                m_MailBoxWriterObj = (IMailboxWriter)WriterManagerObj.GetWriter(sWriterClassName, WdllClass, wargs);
+                                m_MailBoxWriterObj = (IMailboxWriter)WriterManagerObj.GetWriter(sWriterDllPath, WdllClass, wargs);
                                 m_MailBoxWriterObj.DiskFullContinue = true;// Set to true for continue after disk full.
                             }
                         }
@@ -532,15 +531,11 @@ namespace RalteVik
                         m_MailBoxWriterObj.OnExportDriveFull += new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                     }
                     
-                    CheckItemType objCheckItemType;
-
-                    objCheckItemType = new CheckItemType();
+                    CheckItemType objCheckItemType = new CheckItemType();
                     
                     objCheckItemType.bChkAll = true;
 
-                    GetParams objGetParam;
-
-                    objGetParam = new GetParams();
+                    GetParams objGetParam = new GetParams();
                     objGetParam.AttachFilter = new TORTEZA.MailExaminerCommon.AttachFilterOptions();
 
                     this.SetGetParamAccoringToReader(ref objGetParam);
@@ -595,7 +590,7 @@ namespace RalteVik
                                 Completion(m_UniqueId);
                             } else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier) {
                                 if (!Models.Common.IsDemoVersion) {
-                                    UpdateColumnStatus(fm_counter, m_UniqueId, 2, TempVar_FilePath);
+                                    UpdateColumnStatus(fm_counter, m_UniqueId, 2, SourceFilePath);
                                     fm_counter++;
                                 } else {
                                     if (StopExportIfDemo())
@@ -617,8 +612,7 @@ namespace RalteVik
                                     {
                                         foreach (KeyValuePair<string, Folder> entry in m_poolFolders)
                                         {
-                                            KeyValuePair<string, TORTEZA.SysMessagingItems.Folder> mes = entry;
-                                            TORTEZA.SysMessagingItems.Folder value = mes.Value;
+                                            TORTEZA.SysMessagingItems.Folder value = entry.Value;
 
                                             if (value != null)
                                             {
@@ -668,8 +662,7 @@ namespace RalteVik
                                         foreach (KeyValuePair<string, Folder> entry in m_poolFolders)
                                         {
 
-                                            KeyValuePair<string, TORTEZA.SysMessagingItems.Folder> mes = entry;
-                                            TORTEZA.SysMessagingItems.Folder value = mes.Value;
+                                            TORTEZA.SysMessagingItems.Folder value = entry.Value;
 
                                             if (value != null)
                                             {
@@ -701,11 +694,11 @@ namespace RalteVik
                     {
                         if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo || files.Count > 1)
                         {
-                            // Passes check + 1 over the file count, so the result is (check + 1) *
-                            // 100 / files.Count whichever branch the helper takes. Example: with 4
-                            // files, after the second file check is 1 and the bar shows 2 * 100 /
-                            // 4 = 50; a single file shows 100.
-                            float j = this.CalculatePercentage_Folderwise(check + 1, files.Count);
+                            // Passes fileIndex + 1 over the file count, so the result is
+                            // (fileIndex + 1) * 100 / files.Count whichever branch the helper
+                            // takes. Example: with 4 files, after the second file fileIndex is 1
+                            // and the bar shows 2 * 100 / 4 = 50; a single file shows 100.
+                            float j = this.CalculatePercentage_Folderwise(fileIndex + 1, files.Count);
                             this.UpdateProgressbar(j);
                         }
                     }
@@ -714,7 +707,7 @@ namespace RalteVik
 
                     ClearTempFiles(this.TempPath, ApplicationSettingInfo.RDll_Path);
 
-                    check++;
+                    fileIndex++;
 
                     // Outside merge mode each file's writer is released now, so its archive is
                     // closed before the next file opens a new one.
@@ -735,7 +728,6 @@ namespace RalteVik
                 // final elapsed time.
                 aTimer.Stop();  
               
-                Duration = null;
                 // Duration works from second-precision strings, so sub-second differences are
                 // lost.
                 Duration = CalculateDuration(StartTime.ToString(), EndTime.ToString());
