@@ -165,13 +165,13 @@ namespace RalteVik
                 // that it matches the Extensions attribute text.
                 extList = "*" + ApplicationSettingInfo.ScanExtensionList[0].ToString();
                 readerName = ApplicationSettingInfo.ReaderName;
-                string strXMLFilePath = RalteVik.Properties.Resources.Reader.ToString();
+                string strXML = RalteVik.Properties.Resources.Reader.ToString();
 
-                if (!string.IsNullOrEmpty(strXMLFilePath.ToString()))
+                if (!string.IsNullOrEmpty(strXML))
                 {
                     objXMLDocument = new XmlDocument();
-                    objXMLDocument.LoadXml(strXMLFilePath);
-                    nodeList = objXMLDocument.GetElementsByTagName(Common.ReaderXMLTagName.ToString());
+                    objXMLDocument.LoadXml(strXML);
+                    nodeList = objXMLDocument.GetElementsByTagName(Common.ReaderXMLTagName);
                     if (nodeList != null && nodeList.Count > 0)
                     {
                         foreach (XmlNode node in nodeList)
@@ -265,12 +265,12 @@ namespace RalteVik
             try
             {
                 writerName = ApplicationSettingInfo.WriterName;
-                string strXMLFilePath = RalteVik.Properties.Resources.Writer.ToString();
+                string strXML = RalteVik.Properties.Resources.Writer.ToString();
 
-                if (!string.IsNullOrEmpty(strXMLFilePath))
+                if (!string.IsNullOrEmpty(strXML))
                 {
                     objXMLDocument = new XmlDocument();
-                    objXMLDocument.LoadXml(strXMLFilePath);
+                    objXMLDocument.LoadXml(strXML);
                     nodeList = objXMLDocument.GetElementsByTagName(Common.WriterXMLTagName);
 
                     foreach (XmlNode node in nodeList)
@@ -326,7 +326,7 @@ namespace RalteVik
                 {
                     // The enum Description must hold at least four ';'-separated parts. Fewer
                     // parts throw, and the method returns null.
-                    String[] custParam = attr[0].Description.ToString().Split(new char[] { ';' });
+                    String[] custParam = attr[0].Description.Split(new char[] { ';' });
                     readerDetails[0] = custParam[0];
                     readerDetails[1] = custParam[1];
                     readerDetails[2] = custParam[2];
@@ -346,7 +346,7 @@ namespace RalteVik
         /// </summary>
         private static Object[] GetWriterDetails(Writers p_Writer)
         {
-            Object[] readerDetails = new Object[4];
+            Object[] writerDetails = new Object[4];
             try
             {
                 String enumResult = p_Writer.ToString();
@@ -357,11 +357,11 @@ namespace RalteVik
 
                 if (attr != null && attr.Length > 0)
                 {
-                    String[] custParam = attr[0].Description.ToString().Split(new char[] { ';' });
-                    readerDetails[0] = custParam[0];
-                    readerDetails[1] = custParam[1];
-                    readerDetails[2] = custParam[2];
-                    readerDetails[3] = custParam[3];
+                    String[] custParam = attr[0].Description.Split(new char[] { ';' });
+                    writerDetails[0] = custParam[0];
+                    writerDetails[1] = custParam[1];
+                    writerDetails[2] = custParam[2];
+                    writerDetails[3] = custParam[3];
                 }
             }
             catch (Exception e)
@@ -369,7 +369,7 @@ namespace RalteVik
                 m_LogObj.LogError("Export_Progress", "GetWriterDetails", e);
                 return null;
             }
-            return readerDetails;
+            return writerDetails;
         }
 
         private void CreateScanParams(ReaderScanParam p_objReaderScanParam, ref CreateParam p_objGenCreateParam, Object p_objFileObject, Object[] p_objParams)
@@ -517,7 +517,7 @@ namespace RalteVik
                 // of 50,000,000,000 bytes applies.
                 if (Common.PST_MAX_SIZE != default(long)) p_writerParam.SizeLimit = Common.PST_MAX_SIZE;
                 else
-                    p_writerParam.SizeLimit = Convert.ToInt64("50000000000");
+                    p_writerParam.SizeLimit = 50000000000;
             }
             catch (Exception e)
             {
@@ -584,7 +584,7 @@ namespace RalteVik
             try
             {
                 path = FilePath.Substring(0, FilePath.LastIndexOf('\\'));
-                path = (path.TrimEnd('\\'));
+                path = path.TrimEnd('\\');
                 FileName = Path.GetFileNameWithoutExtension(FilePath);
                 FileExt = Path.GetExtension(FilePath);
                 if (!string.IsNullOrEmpty(FileExt))
@@ -760,9 +760,7 @@ namespace RalteVik
 
                         if (Reader == Readers.EDB && Writer == Writers.Office365EWSWriter)
                         {
-                            string[] temp;
-                            string s = CurrentFile;
-                            temp = s.Split('\\');
+                            string[] temp = CurrentFile.Split('\\');
                             // This loop keeps only the last path segment, which is the source file
                             // name.
                             for (int i = 1; i <= temp.Length; i++)
