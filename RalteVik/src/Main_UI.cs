@@ -240,7 +240,7 @@ namespace RalteVik
                 {
                     // Spaces are removed and the name is lower-cased so it matches the case
                     // labels. For example, "EML To PST Wizard" becomes "emltopstwizard".
-                    string product = ApplicationSettingInfo.Product.ToString().Replace(" ", "").ToLower();
+                    string product = ApplicationSettingInfo.Product.Replace(" ", "").ToLower();
                     try
                     {
                         this.MainPanel.BackgroundImage = Resources.Main_Image;
@@ -259,7 +259,7 @@ namespace RalteVik
                             this.buymenuitem.Visible = false;
                         }
                         // This path must be set before the switch, because the NSF cases check it.
-                        Prerequsite = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).TrimEnd(new char[1] { '\\' }) + "\\Prerequsite.txt";
+                        Prerequsite = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).TrimEnd('\\') + "\\Prerequsite.txt";
                     }
                     catch (Exception exc)
                     {
@@ -268,7 +268,7 @@ namespace RalteVik
                     //Install Common Dynamic DLL path
                     if (Common.DynamicDllPath.EndsWith("system32"))
                     {
-                        Common.DynamicDllPath = Common.DynamicDllPath.Replace("system32", "").TrimEnd(new char[1] { '\\' });
+                        Common.DynamicDllPath = Common.DynamicDllPath.Replace("system32", "").TrimEnd('\\');
                     }
                     // An unrecognised product name matches no case, and Reader and Writer stay
                     // UNKNOWN.
@@ -554,17 +554,14 @@ namespace RalteVik
                 // "*.eml,*.emlx" gives ".eml" and ".emlx".
                 if (p_scanextension.Contains(","))
                 {
-                    string[] arr = p_scanextension.ToString().Split(',');
-                    string tempstr;
-                    string tempString = string.Empty;
+                    string[] arr = p_scanextension.Split(',');
+                    string extension = string.Empty;
                     foreach (string ext in arr)
                     {
-                        tempString = string.Empty;
-                        tempstr = ext;
-                        tempString = tempstr;
-                        if (tempString.Contains("*"))
+                        extension = ext;
+                        if (extension.Contains("*"))
                         {
-                            tempString = tempString.Replace("*", "");
+                            extension = extension.Replace("*", "");
                         }
                         // Entries that become empty, such as a lone "*", are kept only when Reader
                         // is MBOX at the time of the call. Path.GetExtension returns "" for a name
@@ -572,13 +569,13 @@ namespace RalteVik
                         // extension.
                         if (Reader == Readers.MBOX)
                         {
-                            tempscan.Add(tempString);
+                            tempscan.Add(extension);
                         }
                         else
                         {
-                            if (!string.IsNullOrEmpty(tempString))
+                            if (!string.IsNullOrEmpty(extension))
                             {
-                                tempscan.Add(tempString);
+                                tempscan.Add(extension);
                             }
                         }
                     }
@@ -587,15 +584,13 @@ namespace RalteVik
                 {
                     // With no comma, the single entry is added even if it is empty after the "*"
                     // is removed.
-                    string tempstr = p_scanextension;
-                    string tempstr1 = string.Empty;
-                    tempstr1 = tempstr;
-                    if (tempstr1.Contains("*"))
+                    string extension = p_scanextension;
+                    if (extension.Contains("*"))
                     {
-                        tempstr1 = tempstr1.Replace("*", "");
+                        extension = extension.Replace("*", "");
                     }
 
-                    tempscan.Add(tempstr1);
+                    tempscan.Add(extension);
                 }
 
             }
@@ -778,14 +773,14 @@ namespace RalteVik
                         #region When Different Set of Controls
                         if (destinationForm != null && destinationForm.PASS && !string.IsNullOrEmpty(m_objUIPSTWriter.Destination_Path))
                         {
-                            string row_0_cell_1_value = m_objUIPSTWriter.Destination_Path;
+                            string destinationPath = m_objUIPSTWriter.Destination_Path;
                             bool isMerge = m_objUIPSTWriter.isMerge;
 
                             // The reader and writer are passed in this order, as a two-element
                             // array.
-                            process = new ExportProgress(m_list_of_files, m_LogObj, new object[2] { Reader,Writer }, row_0_cell_1_value, isMerge, m_objUIPSTWriter.isSingleTon);
+                            process = new ExportProgress(m_list_of_files, m_LogObj, new object[2] { Reader,Writer }, destinationPath, isMerge, m_objUIPSTWriter.isSingleTon);
                             process.lbl_Destination_Path.Text = "Destination Path :";
-                            process.lbl_Destination_Status.Text = row_0_cell_1_value;
+                            process.lbl_Destination_Status.Text = destinationPath;
 
                             // In SingleTier mode the progress total is the number of individual
                             // emails, not the number of listed paths.
@@ -1409,12 +1404,10 @@ namespace RalteVik
                     waitForFiles.WaitOne();
                     waitForFiles.Reset();
                 }
-                Thread thread_processDiag = 
-                null;
                 // The modal prompt is opened from a separate thread, which marshals the call to
                 // the UI thread. When it is shown, its Shown handler starts ProcessUpdate on yet
                 // another thread.
-                thread_processDiag = new Thread(delegate()
+                Thread thread_processDiag = new Thread(delegate()
                 {
                     LoadProcessingImage();
                 });
@@ -1466,7 +1459,6 @@ namespace RalteVik
                         if (m_tltip != null)
                         {
                             m_tltip.Dispose();
-                            m_tltip = null;
                             m_tltip = new ToolTip();
                         }
                         m_tltip.ToolTipIcon = ToolTipIcon.None;
@@ -1507,9 +1499,7 @@ namespace RalteVik
         {
             // Scanning runs off the UI thread while the modal prompt is open. ProcessUpdate
             // updates the grid through the prompt, and it closes the prompt itself.
-            Thread thread_proc = null;
-            thread_proc =
-            new Thread(new ThreadStart(ProcessUpdate));
+            Thread thread_proc = new Thread(new ThreadStart(ProcessUpdate));
             thread_proc.Start();
         }
 
@@ -1847,7 +1837,6 @@ namespace RalteVik
         /// </summary>
         private void LogMachineDetails()
         {
-            Exception objex = new Exception();
             try
             {
                 m_LogObj.LogMachineDetails();
@@ -2007,7 +1996,7 @@ namespace RalteVik
                 string executingPath = Assembly.GetExecutingAssembly().Location;
                 string executingdll_Path = Path.GetDirectoryName(executingPath);
                 //Controller - Kickstart at runtime
-                string controllerPath = executingdll_Path.TrimEnd(new char[1] { '\\' }) + "\\Controller.exe";
+                string controllerPath = executingdll_Path.TrimEnd('\\') + "\\Controller.exe";
                 // The result key is cleared before Controller.exe runs, so a "PASS" left by an
                 // earlier run cannot be read as this run's result.
                 Settings.AddKeyValueinAppSetting("KICKSTARTRESULT", "");
@@ -2018,7 +2007,7 @@ namespace RalteVik
                 // The call blocks until the controller exits, because the controller reports its
                 // result only through the KICKSTARTRESULT app setting.
                 proc_openController.WaitForExit();
-                string strControllerResult = Settings.GetSettingValue("KICKSTARTRESULT").Trim(new char[1] { ' ' });
+                string strControllerResult = Settings.GetSettingValue("KICKSTARTRESULT").Trim(' ');
                 // Only the exact text "PASS", after trimming spaces, counts as success.
                 if (strControllerResult == "PASS")
                     bKickstart = true;
