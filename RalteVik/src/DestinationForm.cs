@@ -212,7 +212,7 @@ namespace RalteVik
         {
             try
             {
-                System.Net.IPHostEntry IPHost = System.Net.Dns.GetHostEntry("www.google.com");
+                System.Net.Dns.GetHostEntry("www.google.com");
                 return (true);
             }
             catch (Exception exc)
@@ -233,9 +233,7 @@ namespace RalteVik
             if (m_Writer == Writers.PST)
             {
                 //Path form textbox
-                string destinationPath = "";
-                //Path form textbox
-                destinationPath = objDestinationForm_PSTWriter.destination_textbox.Text.ToString();
+                string destinationPath = objDestinationForm_PSTWriter.destination_textbox.Text;
                 // The flag follows the box as it is when OK is clicked.
                 bchkall = objDestinationForm_PSTWriter.allDoc_chckbox.Checked || RalteVik.Models.Common.GET_NXTGRD_MESSAGE_PROPERTIES;
                 try
@@ -275,7 +273,7 @@ namespace RalteVik
                         {
                             //validating textbox path
                             if (!objDestinationForm_PSTWriter.merge_chckbox.Checked)
-                                fileAttributes = File.GetAttributes(destinationPath.ToString());
+                                fileAttributes = File.GetAttributes(destinationPath);
                             // An existing directory is taken as it is. Anything else must name a
                             // .pst file whose folder is rebuilt from the parsed parts.
                             if (!objDestinationForm_PSTWriter.merge_chckbox.Checked && (fileAttributes & FileAttributes.Directory) == FileAttributes.Directory)
@@ -315,7 +313,7 @@ namespace RalteVik
                                     // Any name that does not end in .pst is rejected, even when
                                     // its folder exists, and the user sees the "directory does not
                                     // exist" message.
-                                    if (extension.ToLower() != ".pst".ToLower())
+                                    if (extension.ToLower() != ".pst")
                                     {
                                         //no file extension passed prompt default
                                         prompt_message = new Prompt_Messages(null);
@@ -405,7 +403,7 @@ namespace RalteVik
                                         // Unlike the network branch, a failed check here clears
                                         // only the textbox, and Destination_Path keeps its old
                                         // value.
-                                        if (extension.ToLower() != ".pst".ToLower())
+                                        if (extension.ToLower() != ".pst")
                                         {
                                             //no file extension passed prompt default
                                             prompt_message = new Prompt_Messages(null);
@@ -502,15 +500,15 @@ namespace RalteVik
                         objDestinationForm_Office365WSWriter.txt_userName.Text = objDestinationForm_Office365WSWriter.txt_userName.Text.Trim();
                         // Instantiate the regular expression object.
                         string EmailPattern = @"^[A-Za-z][A-Za-z0-9\._+-]+@+([\w\.-]*[A-Za-z])?\.[A-Za-z][A-Za-z\.]*[A-Za-z]$";
-                        if (System.Text.RegularExpressions.Regex.IsMatch(objDestinationForm_Office365WSWriter.txt_userName.Text, (string)EmailPattern))
+                        if (System.Text.RegularExpressions.Regex.IsMatch(objDestinationForm_Office365WSWriter.txt_userName.Text, EmailPattern))
                         {
 
                             bchkall = objDestinationForm_Office365WSWriter.chk_AllDoc.Checked || RalteVik.Models.Common.GET_NXTGRD_MESSAGE_PROPERTIES;
 
-                            bool validOfffice365EmailID = ValidateOffice365EmailID(
+                            bool validOffice365EmailID = ValidateOffice365EmailID(
                             objDestinationForm_Office365WSWriter.txt_userName.Text, objDestinationForm_Office365WSWriter.txt_password.Text);
 
-                            if (validOfffice365EmailID == true)
+                            if (validOffice365EmailID == true)
                             {
                                 //set member variable to false and proceed with export 
 
