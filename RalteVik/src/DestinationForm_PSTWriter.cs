@@ -336,22 +336,22 @@ namespace RalteVik
                         destination_directory = saveFileDialog.FileName;
                         if (!string.IsNullOrEmpty(destination_directory))
                         {
-                            string extension = System.IO.Path.GetExtension(destination_directory.ToString());
-                            string fileName = System.IO.Path.GetFileNameWithoutExtension(destination_directory.ToString());
-                            string directory = System.IO.Path.GetDirectoryName(destination_directory.ToString());
-                            if (extension.ToLower() == ".pst".ToLower())
+                            string extension = System.IO.Path.GetExtension(destination_directory);
+                            string fileName = System.IO.Path.GetFileNameWithoutExtension(destination_directory);
+                            string directory = System.IO.Path.GetDirectoryName(destination_directory);
+                            if (extension.ToLower() == ".pst")
                             {
-                                if (fileName.ToLower().Contains(".pst".ToLower()))
+                                if (fileName.ToLower().Contains(".pst"))
                                 {
                                     fileName = fileName.Replace(".pst", "");
                                 }
 
                             }
-                            if (this.IsNetworkPath(destination_directory.ToString()))
+                            if (this.IsNetworkPath(destination_directory))
                             {
                                 try
                                 {
-                                    string dirname = System.IO.Path.GetDirectoryName(destination_directory.ToString());
+                                    string dirname = System.IO.Path.GetDirectoryName(destination_directory);
                                     if (!System.IO.Directory.Exists(dirname))
                                     {
                                         prompt_message = new Prompt_Messages(null);
@@ -371,7 +371,7 @@ namespace RalteVik
                             }
                             else
                             {
-                                if (!this.IsValidPath(destination_directory.ToString()))
+                                if (!this.IsValidPath(destination_directory))
                                 {
                                     prompt_message = new Prompt_Messages(null);
                                     prompt_message.ShowPrompt("Destination directory does not exist.", null);
@@ -398,11 +398,11 @@ namespace RalteVik
                         destination_directory = folderBrowserDialog.SelectedPath;
                         if (!string.IsNullOrEmpty(destination_directory))
                         {
-                            if (IsNetworkPath(destination_directory.ToString()))
+                            if (IsNetworkPath(destination_directory))
                             {
                                 try
                                 {
-                                    if (!Directory.Exists(destination_directory.ToString()))
+                                    if (!Directory.Exists(destination_directory))
                                     {
                                         prompt_message = new Prompt_Messages(null);
                                         prompt_message.ShowPrompt("Destination directory does not exist.", null);
@@ -421,7 +421,7 @@ namespace RalteVik
                             }
                             else
                             {
-                                if (!this.IsValidPath(destination_directory.ToString()))
+                                if (!this.IsValidPath(destination_directory))
                                 {
                                     prompt_message = new Prompt_Messages(null);
                                     prompt_message.ShowPrompt("Destination directory does not exist.", null);
@@ -478,23 +478,21 @@ namespace RalteVik
             {
                 if (string.IsNullOrEmpty(Destination))
                     return null;
-                DirectoryInfo dirInfo = null;
-
-                dirInfo = new DirectoryInfo(Destination);
-                string seletectedFileName = Path.GetFileName(Destination);
+                DirectoryInfo dirInfo = new DirectoryInfo(Destination);
+                string selectedFileName = Path.GetFileName(Destination);
                 if (this.m_Writer == Writers.PST)
                 {
-                    if (!seletectedFileName.ToLower().Contains(".pst".ToLower()))
+                    if (!selectedFileName.ToLower().Contains(".pst"))
                     {
                         return null;
                     }
                 }
                 string fullpathWithFile = dirInfo.FullName;
-                if (fullpathWithFile.Contains(seletectedFileName))
+                if (fullpathWithFile.Contains(selectedFileName))
                 {
                     fullpathWithFile = System.IO.Path.GetDirectoryName(Destination);
                 }
-                network_destination = fullpathWithFile.TrimEnd('\\') + "\\" + seletectedFileName;
+                network_destination = fullpathWithFile.TrimEnd('\\') + "\\" + selectedFileName;
 
             }
             catch (Exception ex)
@@ -741,7 +739,7 @@ namespace RalteVik
 
         private void split_numeric_size_KeyPress_1(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar >= 48 && e.KeyChar <= 57) || char.IsControl(e.KeyChar))
+            if ((e.KeyChar >= '0' && e.KeyChar <= '9') || char.IsControl(e.KeyChar))
             {
 
             }
