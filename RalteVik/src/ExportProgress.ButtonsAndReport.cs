@@ -641,36 +641,36 @@ namespace RalteVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string validate(string p_temp)
         {
-            string ss = p_temp.ToString();
+            string value = p_temp;
             // Runs of whitespace, newlines included, collapse to one space, so a value can never
             // break a CSV line.
-            ss = Regex.Replace(ss, "\\s+", " ");
-            ss = Regex.Replace(ss, "\\n+", " ");
+            value = Regex.Replace(value, "\\s+", " ");
+            value = Regex.Replace(value, "\\n+", " ");
 
             // Embedded quotes are doubled. A value containing a comma is wrapped in quotes, e.g.
             // a,b becomes "a,b". When quotes and commas are both present, spaces are added inside
             // and after the wrapping quotes.
-            if (ss.Contains("\"") && ss.Contains(","))
+            if (value.Contains("\"") && value.Contains(","))
             {
-                ss = ss.Replace("\"", "\"\"");
-                ss = "\" " + ss + " \" ";
+                value = value.Replace("\"", "\"\"");
+                value = "\" " + value + " \" ";
             }
 
             else
             {
-                if (ss.Contains("\""))
-                    ss = ss.Replace("\"", "\"\"");
+                if (value.Contains("\""))
+                    value = value.Replace("\"", "\"\"");
 
-                if (ss.Contains(","))
-                    ss = "\"" + ss + "\"";
+                if (value.Contains(","))
+                    value = "\"" + value + "\"";
             }
 
             // Percent escapes are decoded after quoting, and %25 is decoded last. Example: "%252F"
             // becomes "%2F", not "/".
-            ss = ss.Replace("%2F", "/");
-            ss = ss.Replace("%25", "%");
-            ss = ss.Replace("%5C", "\\");
-            return ss;
+            value = value.Replace("%2F", "/");
+            value = value.Replace("%25", "%");
+            value = value.Replace("%5C", "\\");
+            return value;
         }
 
         /*
@@ -711,10 +711,8 @@ namespace RalteVik
             {
                 if (!string.IsNullOrEmpty(p_destination_path))
                 {
-                    string testPath = string.Empty;
-                    testPath = p_destination_path.TrimEnd('\\') + "\\" + Guid.NewGuid().ToString("N") + ".tmp";
-                    FileStream fs = null;
-                    fs = System.IO.File.Create(testPath);
+                    string testPath = p_destination_path.TrimEnd('\\') + "\\" + Guid.NewGuid().ToString("N") + ".tmp";
+                    FileStream fs = System.IO.File.Create(testPath);
                     if (fs != null)
                     {
                         fs.Dispose();
@@ -947,7 +945,7 @@ namespace RalteVik
         {
             try
             {
-                System.Net.IPHostEntry hostEntry = System.Net.Dns.GetHostEntry("www.google.com");
+                System.Net.Dns.GetHostEntry("www.google.com");
                 return true;
             }
             catch (Exception exp)
