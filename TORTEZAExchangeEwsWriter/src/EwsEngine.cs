@@ -293,7 +293,7 @@ namespace TORTEZA.ExchangeEwsWriter
             string f_username = p_ExchangeUserCredentials.UserAdmin.UserName;
             string f_password = p_ExchangeUserCredentials.UserAdmin.Password;
             string f_serverIP = p_ExchangeUserCredentials.ExchangeActDirIP;
-            string f_ConnectionString = "LDAP://";
+            string f_ConnectionString = Constants.LDAP.LDAP_PROTOCOL;
             f_ConnectionString += f_serverIP;
 
             DirectoryEntry de = null;
@@ -309,7 +309,7 @@ namespace TORTEZA.ExchangeEwsWriter
                 src = ds.FindAll();
                 foreach (SearchResult sr1 in src)
                 {
-                    System.DirectoryServices.ResultPropertyCollection resultProperties = (System.DirectoryServices.ResultPropertyCollection)sr1.Properties;
+                    System.DirectoryServices.ResultPropertyCollection resultProperties = sr1.Properties;
                     System.DirectoryServices.ResultPropertyValueCollection SMTPaddress = resultProperties["proxyAddresses"];
                     System.DirectoryServices.ResultPropertyValueCollection emailDN = resultProperties["legacyExchangeDN"];
                     System.DirectoryServices.ResultPropertyValueCollection sAMAccountName = resultProperties["samaccountname"];
@@ -1052,8 +1052,7 @@ namespace TORTEZA.ExchangeEwsWriter
                                 }
                                 break;
                             case "TORTEZA.SYSMESSAGINGITEMS.CONTACTITEM":
-                                TORTEZA.SysMessagingItems.ContactItem c = null;
-                                c = f_genMsgItem as TORTEZA.SysMessagingItems.ContactItem;
+                                TORTEZA.SysMessagingItems.ContactItem c = f_genMsgItem as TORTEZA.SysMessagingItems.ContactItem;
                                 Independentsoft.Exchange.Contact contact = convertContactItemToEwsContact(c);
                                 result = saveItem(contact, m_DestinationFolderID, f_genMsgItem);
                                 f_itemInfo.Type = ItemType.CONTACT;
@@ -1065,8 +1064,7 @@ namespace TORTEZA.ExchangeEwsWriter
 
                                 break;
                             case "TORTEZA.SYSMESSAGINGITEMS.APPOINTMENTITEM":
-                                TORTEZA.SysMessagingItems.AppointmentItem ap = null;
-                                ap = f_genMsgItem as TORTEZA.SysMessagingItems.AppointmentItem;
+                                TORTEZA.SysMessagingItems.AppointmentItem ap = f_genMsgItem as TORTEZA.SysMessagingItems.AppointmentItem;
                                 Independentsoft.Exchange.Appointment appointment = convertCalenderItemToEwsCalender(ap);
                                 result = saveItem(appointment, m_DestinationFolderID, f_genMsgItem);
                                 f_itemInfo.Type = ItemType.CALENDAR;
@@ -1077,8 +1075,7 @@ namespace TORTEZA.ExchangeEwsWriter
                                 }
                                 break;
                             case "TORTEZA.SYSMESSAGINGITEMS.TASKITEM":
-                                TORTEZA.SysMessagingItems.TaskItem tk = null;
-                                tk = f_genMsgItem as TORTEZA.SysMessagingItems.TaskItem;
+                                TORTEZA.SysMessagingItems.TaskItem tk = f_genMsgItem as TORTEZA.SysMessagingItems.TaskItem;
                                 Independentsoft.Exchange.Task task = convertTaskItemToEwsTask(tk);
                                 result = saveItem(task, m_DestinationFolderID, f_genMsgItem);
                                 f_itemInfo.Type = ItemType.TASK;
@@ -1089,8 +1086,7 @@ namespace TORTEZA.ExchangeEwsWriter
                                 }
                                 break;
                             case "TORTEZA.SYSMESSAGINGITEMS.JOURNALITEM":
-                                TORTEZA.SysMessagingItems.JournalItem jr = null;
-                                jr = f_genMsgItem as TORTEZA.SysMessagingItems.JournalItem;
+                                TORTEZA.SysMessagingItems.JournalItem jr = f_genMsgItem as TORTEZA.SysMessagingItems.JournalItem;
                                 Independentsoft.Exchange.Journal journal = convertJournalItemToEwsJournal(jr);
                                 result = saveItem(journal, m_DestinationFolderID, f_genMsgItem);
                                 f_itemInfo.Type = ItemType.JOURNAL;
@@ -1102,15 +1098,13 @@ namespace TORTEZA.ExchangeEwsWriter
 
                                 break;
                             case "TORTEZA.SYSMESSAGINGITEMS.NOTEITEM":
-                                TORTEZA.SysMessagingItems.NoteItem nt = null;
-                                nt = f_genMsgItem as TORTEZA.SysMessagingItems.NoteItem;
+                                TORTEZA.SysMessagingItems.NoteItem nt = f_genMsgItem as TORTEZA.SysMessagingItems.NoteItem;
                                 Independentsoft.Exchange.Note note = convertNoteItemToEwsNotes(nt);
                                 result = saveItem(note, m_DestinationFolderID, f_genMsgItem);
                                 f_itemInfo.Type = ItemType.NOTE;
                                 break;
                             case "TORTEZA.SYSMESSAGINGITEMS.DISTLISTITEM":
-                                TORTEZA.SysMessagingItems.DistListItem dl = null;
-                                dl = f_genMsgItem as TORTEZA.SysMessagingItems.DistListItem;
+                                TORTEZA.SysMessagingItems.DistListItem dl = f_genMsgItem as TORTEZA.SysMessagingItems.DistListItem;
                                 Independentsoft.Exchange.DistributionList dlistContact = convertDistListItemToEwsContactGroup(dl);
                                 result = saveItem(dlistContact, m_DestinationFolderID, f_genMsgItem);
                                 f_itemInfo.Type = ItemType.CONTACT;
@@ -1699,27 +1693,27 @@ namespace TORTEZA.ExchangeEwsWriter
                 {
                     int iCountDay = tempStr.Length;
 
-                    if ((iCountDay == 7) && (-1 != Array.IndexOf(tempStr, Convert.ToString(1))) &&
-                                            (-1 != Array.IndexOf(tempStr, Convert.ToString(2))) &&
-                                            (-1 != Array.IndexOf(tempStr, Convert.ToString(3))) &&
-                                            (-1 != Array.IndexOf(tempStr, Convert.ToString(4))) &&
-                                            (-1 != Array.IndexOf(tempStr, Convert.ToString(5))) &&
-                                            (-1 != Array.IndexOf(tempStr, Convert.ToString(6))) &&
-                                            (-1 != Array.IndexOf(tempStr, Convert.ToString(0))))
+                    if ((iCountDay == 7) && (-1 != Array.IndexOf(tempStr, "1")) &&
+                                            (-1 != Array.IndexOf(tempStr, "2")) &&
+                                            (-1 != Array.IndexOf(tempStr, "3")) &&
+                                            (-1 != Array.IndexOf(tempStr, "4")) &&
+                                            (-1 != Array.IndexOf(tempStr, "5")) &&
+                                            (-1 != Array.IndexOf(tempStr, "6")) &&
+                                            (-1 != Array.IndexOf(tempStr, "0")))
                     {
                         days.Add(Independentsoft.Exchange.DayOfWeek.Day);
                         return days;
                     }
-                    else if ((iCountDay == 5) && (-1 != Array.IndexOf(tempStr, Convert.ToString(1))) &&
-                                                 (-1 != Array.IndexOf(tempStr, Convert.ToString(2))) &&
-                                                 (-1 != Array.IndexOf(tempStr, Convert.ToString(3))) &&
-                                                 (-1 != Array.IndexOf(tempStr, Convert.ToString(4))) &&
-                                                 (-1 != Array.IndexOf(tempStr, Convert.ToString(5))))
+                    else if ((iCountDay == 5) && (-1 != Array.IndexOf(tempStr, "1")) &&
+                                                 (-1 != Array.IndexOf(tempStr, "2")) &&
+                                                 (-1 != Array.IndexOf(tempStr, "3")) &&
+                                                 (-1 != Array.IndexOf(tempStr, "4")) &&
+                                                 (-1 != Array.IndexOf(tempStr, "5")))
                     {
                         days.Add(Independentsoft.Exchange.DayOfWeek.Weekday);
                     }
-                    else if ((iCountDay == 2) && (-1 != Array.IndexOf(tempStr, Convert.ToString(0))) &&
-                                                 (-1 != Array.IndexOf(tempStr, Convert.ToString(6))))
+                    else if ((iCountDay == 2) && (-1 != Array.IndexOf(tempStr, "0")) &&
+                                                 (-1 != Array.IndexOf(tempStr, "6")))
                     {
                         days.Add(Independentsoft.Exchange.DayOfWeek.WeekendDay);
                     }
@@ -1727,7 +1721,7 @@ namespace TORTEZA.ExchangeEwsWriter
                     {
                         for (i = 0; i < iCountDay; ++i)
                         {
-                            switch (tempStr[i].ToString())
+                            switch (tempStr[i])
                             {
                                 case "1": // Monday
                                 case "Monday":
@@ -2488,7 +2482,6 @@ namespace TORTEZA.ExchangeEwsWriter
                             m_objLogFile.LogError(CLASS_NAME, "Save Item", serviceRequestException.Message);
                             try
                             {
-                                string str = genericItem.GetType().ToString();
                                 switch (genericItem.GetType().ToString())
                                 {
                                     case "Independentsoft.Exchange.Task":
@@ -3515,7 +3508,7 @@ namespace TORTEZA.ExchangeEwsWriter
                         {
                             tempEmail.Address = tempEmail.Address.Replace("\0", "");
                         }
-                        if (!tempEmail.Address.Contains("@"))
+                        if (!tempEmail.Address.Contains(Constants.General.EMAILID_VALIDATION_CHAR))
                         {
                             ewsMessage.From.EmailAddress = tempEmail.Address + "@default.com";
                             ewsMessage.From.Name = p_tempMail.SenderEmailAddress.Replace("\0", "");
@@ -3854,8 +3847,7 @@ namespace TORTEZA.ExchangeEwsWriter
             Independentsoft.Exchange.FolderId folder = null;
             try
             {
-                Independentsoft.Exchange.Folder fldr = null;
-                fldr = m_services.GetFolder(parentId);
+                Independentsoft.Exchange.Folder fldr = m_services.GetFolder(parentId);
                 if (fldr != null)
                 {
                     folder = parentId;
