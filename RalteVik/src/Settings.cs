@@ -38,24 +38,19 @@ namespace RalteVik
             {
                 Configuration appConfiguration = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
                 ConfigurationManager.RefreshSection("appSettings");
-                ConfigurationSection configSrction;
-                configSrction = appConfiguration.GetSection("appSettings");
+                ConfigurationSection configSection = appConfiguration.GetSection("appSettings");
                 // An empty cached collection makes this return null for every key, as it does when
                 // the constructor failed to load it.
                 if (m_keyValueCollection.Count != 0)
                 {
-                    if (configSrction.SectionInformation.IsProtected)
-                        configSrction.SectionInformation.UnprotectSection();
+                    if (configSection.SectionInformation.IsProtected)
+                        configSection.SectionInformation.UnprotectSection();
                     // A missing key throws NullReferenceException, which is swallowed, so the
                     // caller gets null.
                     keyValue = appConfiguration.AppSettings.Settings[keyName].Value;
                 }
             }
             catch (Exception exp)
-            {
-
-            }
-            finally
             {
 
             }
@@ -84,8 +79,6 @@ namespace RalteVik
                 // Refreshing makes later ConfigurationManager reads see the saved file and not the
                 // cached section.
                 ConfigurationManager.RefreshSection(appConfiguration.AppSettings.SectionInformation.Name);
-                ConfigurationSection configSrction;
-                configSrction = appConfiguration.GetSection("appSettings");
                 return true;
             }
             catch (Exception exp)
@@ -107,8 +100,6 @@ namespace RalteVik
                 appConfiguration.AppSettings.Settings.Remove(p_Key);
                 appConfiguration.Save(ConfigurationSaveMode.Modified);
                 ConfigurationManager.RefreshSection(appConfiguration.AppSettings.SectionInformation.Name);
-                ConfigurationSection configSrction;
-                configSrction = appConfiguration.GetSection("appSettings");
                 return true;
             }
             catch (Exception exp)
@@ -128,8 +119,7 @@ namespace RalteVik
             {
 
                 Configuration config = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
-                ConfigurationSection configSect;
-                configSect = config.GetSection(p_strSectName);
+                ConfigurationSection configSect = config.GetSection(p_strSectName);
 
                 if (!configSect.SectionInformation.IsProtected)
                 {
@@ -159,8 +149,7 @@ namespace RalteVik
             try
             {
                 Configuration config = ConfigurationManager.OpenExeConfiguration(Application.ExecutablePath);
-                ConfigurationSection configSect;
-                configSect = config.GetSection(p_strSectName);
+                ConfigurationSection configSect = config.GetSection(p_strSectName);
                 if (configSect.SectionInformation.IsProtected)
                     configSect.SectionInformation.UnprotectSection();
                 // The cached collection is replaced by the live settings object of this
@@ -186,8 +175,7 @@ namespace RalteVik
             try
             {
                 Configuration config = ConfigurationManager.OpenExeConfiguration(p_strExecutablePath);
-                ConfigurationSection configSect;
-                configSect = config.GetSection(p_strSectName);
+                ConfigurationSection configSect = config.GetSection(p_strSectName);
                 if (configSect.SectionInformation.IsProtected)
                     configSect.SectionInformation.UnprotectSection();
 
