@@ -11,7 +11,6 @@ namespace RalteVik
 
         public DestinationForm_Office365WSWriter(DestinationForm p_objDestinationForm = null)
         {
-            m_objDestinationForm = null;
             InitializeComponent();
             m_objDestinationForm = p_objDestinationForm;
             // The placeholder is recognised by its gray colour together with this exact text. Both
